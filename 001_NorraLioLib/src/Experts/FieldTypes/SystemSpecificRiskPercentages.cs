@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using System;
+using System.Text;
+
+namespace NorraLio.Lib.Experts.FieldTypes
+{
+    /// <summary>
+    /// Systems specific risk - list of TradingSystemInfo
+    /// </summary>
+    public class SystemSpecificRiskPercentages:List<TradingSystemInfo>
+    {
+        /// <summary>
+        /// Lookup is a linear scan by exact, case-sensitive name; with duplicate names the first
+        /// match wins, and an unknown name throws IndexOutOfRangeException instead of returning
+        /// null.
+        /// </summary>
+        public TradingSystemInfo this[string index]
+        {
+            get
+            {
+                foreach (TradingSystemInfo info in this)
+                {
+                    if (info.SystemName == index)
+                    {
+                        return info;
+                    }
+                }
+                
+                // not found
+                throw new IndexOutOfRangeException(string.Format( "do not know such system - {0}",index));
+            }
+        }
+        
+        private const char systemSeparator = ';';// str like "sys1:1;sys3:0.5"
+        private const char separatorBetweenNameAndValue = ':';
+        
+        public static SystemSpecificRiskPercentages Parse(string getParamValue)
+        {
+            SystemSpecificRiskPercentages result = new SystemSpecificRiskPercentages();
+            
+            // An empty input yields one empty entry, which has no ':' part, so nameAndValue[1]
+            // throws IndexOutOfRangeException; a trailing ';' fails the same way.
+            string[] systems = getParamValue.Split(systemSeparator);
+            foreach (string system in systems)
+            {
+                string[] nameAndValue = system.Split(separatorBetweenNameAndValue);
+                string systemName = nameAndValue[0];
+                double risk;
+                // TryParse uses the current culture, so "sys3:0.5" fails on a machine whose
+                // decimal separator is a comma.
+                if(!double.TryParse(nameAndValue[1],out risk))
+                {
+                    throw new Exceptions.InvalidParameterValueException(string.Format("Invalid risk value for {0}", systemName));
+                }
+                // Every parsed system is added as active, so the active-only writers return all of
+                // them.
+                result.Add(new TradingSystemInfo(systemName, risk, true));
+            }
+            return result;
+        }
+        
+        /// <summary>
+        /// return systems in format: expertName1:1;expertName3:0.5 (TradingSystemName:RiskPercentage)
+        /// </summary>
+        /// <returns></returns>
+        public string GetActiveSystemsAsCSV()
+        {
+            StringBuilder result = new StringBuilder();
+            foreach (TradingSystemInfo systemInfo in this)
+            {
+                if(systemInfo.IsActive)
+                {
+                    result.Append(systemInfo.SystemName);
+                    result.Append(separatorBetweenNameAndValue);
+                    // Appending a double also uses the current culture, so output such as
+                    // "sys3:0,5" would not parse back with a period-decimal culture.
+                    result.Append(systemInfo.RiskPercentage);
+                    result.Append(systemSeparator);
+                }
+            }
+            // trim last ';'
+            if( result.Length>0) result.Remove(result.Length-1, 1);
+            return result.ToString();
+        }
+
+        /// <summary>
+        /// return systems in format: expertName1;expertName3 (TradingSystemName)
+        /// </summary>
+        /// <returns></returns>
+        public string GetAllowedSystemsCSV()
+        {
+            StringBuilder result = new StringBuilder();
+            foreach (TradingSystemInfo systemInfo in this)
+            {
+                // The same active filter as GetActiveSystemsAsCSV, but only names are written,
+                // e.g. "sys1;sys3".
+                if (systemInfo.IsActive)
+                {
+                    result.Append(systemInfo.SystemName);
+                    result.Append(systemSeparator);
+                }
+            }
+            // trim last ';'
+            if (result.Length > 0) result.Remove(result.Length - 1, 1);
+            return result.ToString();
+        }
+    }
+}

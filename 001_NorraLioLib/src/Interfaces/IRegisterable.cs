@@ -1,0 +1,7 @@
+namespace NorraLio.Lib.Interfaces
+{
+    public interface IRegisterable
+    {
+        string RegKey { get; set; }
+    }
+}

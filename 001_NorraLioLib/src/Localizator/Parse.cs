@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text.RegularExpressions;
+
+namespace NorraLio.Lib.Localizator
+{
+    /// <summary>
+    /// Splits one phrase line into text per language id.
+    /// </summary>
+    public class Parse
+    {
+        private Dictionary<int, string> _expressionDictionary;
+
+        public Dictionary<int, string> ExpressionsDictionary
+        {
+            get
+            {
+                return _expressionDictionary ?? (_expressionDictionary = new Dictionary<int, string>());
+            }
+        }
+
+        /// <summary>
+        /// Инициализирует словарь выражений для языка languageID
+        /// </summary>
+        /// <param name="sourceString">Входная строка</param>
+        /// <param name="languageID">Язык</param>
+        /// <param name="Delimiter">Разделитель для входной строки</param>
+        public void Init(string sourceString, int languageID, char Delimiter = '"')
+        {
+            // Splitting on quotes puts texts at odd indexes and the "lang flag" part after each at
+            // the next index.
+            string[] array = sourceString.Split(Delimiter);
+
+            for (int i = 1; i < array.Length; i += 2)
+            {
+                // A trailing unmatched quote leaves i + 1 past the end and throws
+                // IndexOutOfRangeException.
+                if (!Regex.IsMatch(array[i + 1], @"\s*\d\s*\d\s*"))
+                {
+                    throw new Exception("Error in language file");
+                }
+
+                // Takes the second space-separated token, so the part must start with exactly one
+                // space; e.g. " 1 0" gives 1.
+                int language_id =
+                    int.Parse(array[i + 1].Split(' ')[1], NumberStyles.AllowTrailingWhite |
+                              NumberStyles.AllowLeadingWhite | NumberStyles.AllowLeadingSign,
+                              new CultureInfo("EN-us"));
+                // Underscores stand for literal quotes inside a text, since the quote is the
+                // delimiter; a repeated language id throws.
+                ExpressionsDictionary.Add(language_id, array[i].Replace("_", "\""));
+            }
+        }
+    }
+}
