@@ -56,6 +56,26 @@ namespace NorraLio.Lib
 		}
 
         public string Path {get;private set;}
+
+        /// <summary>
+        /// True for a chart that the installer creates rather than one read from the terminal.
+        /// </summary>
+        public bool IsNew {get;set;}
+
+        /// <summary>
+        /// Returns the first free chart file name in <paramref name="profileFolder"/>, e.g.
+        /// "chart01.chr", or null when chart01 to chart99 are all taken.
+        /// </summary>
+        public static string GetNameForNewChart(string profileFolder)
+        {
+            for (int i = 1; i < 100; i++)
+            {
+                string name = string.Format("chart{0:D2}.chr", i);
+                if (!File.Exists(System.IO.Path.Combine(profileFolder, name)))
+                    return name;
+            }
+            return null;
+        }
         
         public override string ToString()
         {

@@ -1,5 +1,4 @@
 using System;
-using MetroControls;
 using System.Net.Mail;
 
 namespace NorraLio.Lib

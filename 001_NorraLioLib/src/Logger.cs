@@ -57,6 +57,24 @@ namespace NorraLio.Lib
             }
         }
 
+        public void Log(string message)
+        {
+            LogRecord(message);
+        }
+
+        public void Log(string message, MessageType msgType)
+        {
+            WriteDatedStringToLogFile(message, msgType);
+        }
+
+        /// <summary>
+        /// Error and Crash entries are written as errors, the others as plain messages.
+        /// </summary>
+        public void Log(string message, LogMessageType logMessageType)
+        {
+            Log(message, logMessageType == LogMessageType.Error || logMessageType == LogMessageType.Crash ? MessageType.Error : MessageType.Message);
+        }
+
         public void LogRecord(string message)
         {
             WriteDatedStringToLogFile(message, MessageType.Message);

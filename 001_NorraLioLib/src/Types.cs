@@ -5,7 +5,8 @@ namespace NorraLio.Lib
     public enum MessageType
     {
         Message,
-        Error
+        Error,
+        Info
     }
 
     public enum ExpertType
@@ -13,6 +14,9 @@ namespace NorraLio.Lib
         SignalProcessor,
         SignalProviderSingle,
         SignalProviderMultilicense,
+        SignalProviderZorro,
+        SignalProvider = SignalProviderSingle,
+        SignalProviderEA = SignalProviderSingle,
     }
 
     public enum OpType

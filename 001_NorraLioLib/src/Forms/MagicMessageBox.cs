@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Media;
-using MetroControls;
 using NorraLio.Lib.Forms;
 using NorraLio.Lib.Localizator;
 
