@@ -15,6 +15,17 @@ namespace NorraLio.Controls.Wizard.UI
 
     #endregion
 
+    #region WizardPageEventArgs class
+
+    /// <summary>
+    /// Arguments of a page's wizard events; a handler sets Cancel to stay on the page.
+    /// </summary>
+    public class WizardPageEventArgs : System.ComponentModel.CancelEventArgs
+    {
+    }
+
+    #endregion
+
     #region WizardButtons enum
 
     /// <summary>
