@@ -104,6 +104,9 @@ namespace NorraLio.Lib
         /// <returns></returns>
         private static void WriteExpertSettingsToFile(IDictionary inputs, string pathOfSettingsFile)
         {
+            // The presets folder may not exist yet (a terminal of build 600 and later has no
+            // experts folder of its own).
+            Directory.CreateDirectory(System.IO.Path.GetDirectoryName(pathOfSettingsFile));
             // Opened with append false, so an existing preset is overwritten completely.
             using (StreamWriter sw = new StreamWriter(pathOfSettingsFile, false))
             {
