@@ -34,7 +34,7 @@ namespace NorraLio.LicenseInstaller
         {
             txtHardwareId.Text = LicenseInstaller.GetHardwareID();
             PopulateWithInstalledInstances();
-            btnEvaluate.Visible = AllowDemoMode();
+            btnEvaluate.Visible = btnEvaluate2.Visible = AllowDemoMode();
         }
 
         private bool AllowDemoMode()
@@ -368,8 +368,10 @@ namespace NorraLio.LicenseInstaller
         private void Main_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Any close of this form, including the Evaluate buttons, ends the application, not
-            // just this window.
-            Application.Exit();
+            // just this window. Application.Exit closes this form again, with ApplicationExitCall:
+            // calling it once more from there would recurse.
+            if (e.CloseReason != CloseReason.ApplicationExitCall)
+                Application.Exit();
         }
     }
 }
