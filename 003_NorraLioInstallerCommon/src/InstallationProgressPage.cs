@@ -178,7 +178,7 @@ namespace NorraLio.Installer.Common
             // 
             resources.ApplyResources(this.labelActionTitle, "labelActionTitle");
             this.labelActionTitle.DefaultValue = "Current action:";
-            this.labelActionTitle.LocalizeID = ((NorraLio.Lib.Localizator.InstallationProgressPageExpr)(NorraLio.Lib.Localizator.InstallationProgressPageExpr.CurrentAction));
+            this.labelActionTitle.LocalizeID = ((int)(NorraLio.Lib.Localizator.InstallationProgressPageExpr.CurrentAction));
             this.labelActionTitle.Name = "labelActionTitle";
             // 
             // labelPercentage

@@ -140,7 +140,7 @@ namespace NorraLio.Installer.Common
         private void DoCopyFiles(object param)
         {
             var i = 0;
-            var copyingFileMessage = Localizator.Instance.GetPhrase(InstallationProgressPageExpr.Copy_file, "Copying file") + ": {0}";
+            var copyingFileMessage = Localizator.Instance.GetPhrase(InstallationProgressPageExpr.CopyingFile, "Copying file") + ": {0}";
             var filesToCopy = (Dictionary<string, string>)param;
             var length = filesToCopy.Count;
             foreach (var item in filesToCopy)
@@ -161,15 +161,15 @@ namespace NorraLio.Installer.Common
                 }
                 catch (IOException ex)
                 {
-                        var caption = Localizator.Instance.GetPhrase(ErrorsAndMessages.Cannot_Write_File, "Can not write file") + Environment.NewLine + ex.Message;
-                        var text = Localizator.Instance.GetPhrase(ErrorsAndMessages.Localization_error_Cannot_find_phraseID, "Localization error: Cannot find phraseID");
+                        var caption = Localizator.Instance.GetPhrase(ErrorsAndMessages.MessageCanNotWriteFile, "Can not write file") + Environment.NewLine + ex.Message;
+                        var text = Localizator.Instance.GetPhrase(ErrorsAndMessages.CaptionError, "Error");
                         new MagicMB(caption, text, Lib.Forms.MessageType.Error).ShowDialog();
                 }
                 catch (UnauthorizedAccessException )
                 {
-                        var caption = Localizator.Instance.GetPhrase(ErrorsAndMessages.Localization_error_Cannot_find_phraseID_DeviceIO_LockError, "Localization error: Cannot find phraseID");
-                        var text = Localizator.Instance.GetPhrase(ErrorsAndMessages.Localization_error_Cannot_find_phraseID_DeviceIO_Error, "Localization error: Cannot find phraseID");
-                        new MagicMB(caption, text, Lib.Forms.MessageType.Error).ShowDialog();
+                        var caption = Localizator.Instance.GetPhrase(ErrorsAndMessages.CaptionError, "Error");
+                        var text = Localizator.Instance.GetPhrase(ErrorsAndMessages.MessagePermissionRequired, "You must be logged in with administrator privileges or make sure the UAC is off to continue this process.");
+                        new MagicMB(text, caption, Lib.Forms.MessageType.Error).ShowDialog();
                 }
             }
             // Signalled even when some copies failed, so chart setup always follows a completed
@@ -247,7 +247,7 @@ namespace NorraLio.Installer.Common
             catch (Exception exception)
             {
                 
-                    var caption = Localizator.Instance.GetPhrase(ErrorsAndMessages.Localization_error_Cannot_find_phraseID_SetupExperts, "Localization error: Cannot find phraseID");
+                    var caption = Localizator.Instance.GetPhrase(ErrorsAndMessages.CaptionError, "Error");
                     new MagicMB(exception.Message, caption, Lib.Forms.MessageType.Error).ShowDialog();
             }
         }
@@ -405,7 +405,7 @@ namespace NorraLio.Installer.Common
         private RegistryKey GetOrCreateInstancesKey()
         {
             var currentUser = Registry.CurrentUser;
-            var path = string.Format("Software\\{0}\\{1}", "Northwind Labs", "Forex Copier");
+            var path = string.Format("Software\\{0}\\{1}", "NorraLio", "Forex Copier");
             // Opened writable and created when missing, both for the product key and for
             // Instances.
             var activationKey = currentUser.OpenSubKey(path, true) ?? currentUser.CreateSubKey(path);

@@ -189,7 +189,7 @@ namespace NorraLio.Installer.Common
 
 			if (IsMt4From574Build(mtPath))
 			{
-				string path = Path.Combine(mtPath, "MQL4\\libraries");
+				string path = Path.Combine(mtPath, "MQL4", "libraries");
 
 				if (Directory.Exists(path))
 				{
@@ -211,7 +211,7 @@ namespace NorraLio.Installer.Common
 
 			if (IsMt4From574Build(mtPath))
 			{
-				string path = Path.Combine(mtPath, "MQL4\\experts");
+				string path = Path.Combine(mtPath, "MQL4", "experts");
 
 				if (Directory.Exists(path))
 				{

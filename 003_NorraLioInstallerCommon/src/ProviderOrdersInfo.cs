@@ -71,7 +71,7 @@ namespace NorraLio.Installer.Common
             }
             catch (Exception ex)
             {
-                string capt = Localizator.Instance.GetPhrase(ErrorsAndMessages.Error, "Error");
+                string capt = Localizator.Instance.GetPhrase(ErrorsAndMessages.CaptionError, "Error");
                 MagicMB msg =
                     new MagicMB(string.Format("Error, incorrect \"SignalProvider.dat\" file. Details: {0}", ex.Message), capt,
                                 NorraLio.Lib.Forms.MessageType.Error, -1);

@@ -16,7 +16,6 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
-using MetaTraderAlert;
 using System.IO;
 #endregion
 
@@ -75,7 +74,7 @@ namespace NorraLio.Installer.Common.Pages {
         private ValidationError AreAllExpertsValid() {
             if (signalProviderConfigurator.InstallInfo == null ||
                     string.IsNullOrEmpty(signalProviderConfigurator.InstallInfo.InstallPath))
-                return ValidationError.GetError(Localizator.Instance.GetPhrase(ExpertsConfigurationPageExpr.SignalProviderPathInvalid, "SignalProvider path is invalid"));
+                return ValidationError.GetError(Localizator.Instance.GetPhrase(ExpertsConfigurationPageExpr.SignalProviderPathIsInvalid, "SignalProvider path is invalid"));
             string providerPath = Path.GetFullPath(signalProviderConfigurator.InstallInfo.InstallPath);
 
             StringCollection installPaths = new StringCollection();
@@ -88,12 +87,12 @@ namespace NorraLio.Installer.Common.Pages {
                 // Processors are compared with each other by their raw strings, with case kept. So
                 // "C:\MT" and "C:\MT\" count as different entries here.
                 if (providerPath == Path.GetFullPath(controlPath) || installPaths.Contains(controlPath))
-                    return ValidationError.GetError(Localizator.Instance.GetPhrase(ExpertsConfigurationPageExpr.PathsShouldBeUnique, "All paths should be unique"));
+                    return ValidationError.GetError(Localizator.Instance.GetPhrase(ExpertsConfigurationPageExpr.AllPathsShouldBeUnique, "All paths should be unique"));
                 installPaths.Add(controlPath);
             }
 
             if (installPaths.Count == 0) {
-                return ValidationError.GetError(Localizator.Instance.GetPhrase(ExpertsConfigurationPageExpr.PleaseSelectProcessorPath, "Please select processor path"));
+                return ValidationError.GetError(Localizator.Instance.GetPhrase(ExpertsConfigurationPageExpr.SelectPrcessorPath, "Please select processor path"));
             }
 
             return ValidationError.NoError();
@@ -305,11 +304,11 @@ namespace NorraLio.Installer.Common.Pages {
             if (!(param is string))
             {
                 MagicMB msgb = new MagicMB("Error: Incorrect action parameter. This is not fatal error but pelase " +
-                    "contact us at support@vendor.example to resolve this.", "Error", MessageType.Error);
+                    "contact us at support@vendor.example to resolve this.", "Error", Lib.Forms.MessageType.Error);
                 msgb.ShowDialog();
             }
             var providerInstallPath = param as string;
-            var signalProviderDatFilePath = Path.Combine(providerInstallPath, "experts\\files\\SignalProvider.dat");
+            var signalProviderDatFilePath = Path.Combine(providerInstallPath, "experts", "files", "SignalProvider.dat");
             var providerOrders = ProviderOrdersInfo.ReadFromFile(signalProviderDatFilePath);
 
             if (providerOrders == null)
@@ -377,7 +376,7 @@ namespace NorraLio.Installer.Common.Pages {
             if (processesList.Count != 0)
             {
                 if (new MagicMB("MetaTrader terminal is running. Do you want close all termianals before proceed?", "",
-                        MessageType.Warning)
+                        Lib.Forms.MessageType.Warning)
                         .AskYesNo() == DialogResult.Yes)
                     CloseRunningMtProcesses(processesList);
             }

@@ -55,9 +55,11 @@ namespace NorraLio.Installer.Common.UserControls
 			{
 				// With no profile checked, the previous list is kept and only the message is
 				// shown.
-				MagicMB mMessage = new MagicMB("Please select the profile", "", MessageType.Error, -1, false);
+				MagicMB mMessage = new MagicMB("Please select the profile", "", Lib.Forms.MessageType.Error, -1, false);
 				mMessage.ShowDialog();
 			}
+			// The grid shows and edits the current list, so edits reach SubmitChanges.
+			tradingSystemInfoBindingSource.DataSource = signalsSystems;
 		}
 		
 		private SystemSpecificRiskPercentages GetProfileDynamique()
