@@ -22,4 +22,31 @@ namespace NorraLio.Installer.Common
             set { startPage = value; }
         }
     }
+
+    /// <summary>
+    /// Edition of the copier that this installer sets up.
+    /// </summary>
+    public enum CopierType
+    {
+        Professional
+    }
+
+    /// <summary>
+    /// Page the installer shows first.
+    /// </summary>
+    public enum StartPage
+    {
+        Language
+    }
+
+    /// <summary>
+    /// Addresses of the professional edition.
+    /// </summary>
+    public static class ProVersionGlobals
+    {
+        /// <summary>
+        /// Link of the Finish page's "contact us" label.
+        /// </summary>
+        public const string LinkContactSupport = "mailto:support@vendor.example";
+    }
 }
