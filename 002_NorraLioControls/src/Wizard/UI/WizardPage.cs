@@ -84,7 +84,7 @@ namespace NorraLio.Controls.Wizard.UI
             {
                 var localizable = child as ILocalizableControl;
                 if (localizable != null && localizable.LocalizeID != -1)
-                    localizable.BaseText = Localizator.Instance.GetPhrase(localizable.LocalizeID,
+                    ControlLocalizer.SetLocalizableText(localizable,
                         string.IsNullOrEmpty(localizable.DefaultValue) ? localizable.BaseText : localizable.DefaultValue);
                 TranslateControls(child);
             }
