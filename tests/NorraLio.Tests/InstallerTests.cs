@@ -60,8 +60,11 @@ namespace NorraLio.Tests
             // A failed test still lets its install finish, so no worker thread meets a removed
             // folder and stops on an error box.
             WaitFor(installed);
-            foreach (var box in Application.OpenForms.OfType<MagicMB>().ToList())
-                box.BeginInvoke(new Action(box.Close));
+            // An error box holds its thread modal and disables every window shown after it, so it
+            // is closed, and gone, before the next test starts.
+            foreach (var box in Application.OpenForms.OfType<MagicMB>().Where(b => b.Visible).ToList())
+                box.Invoke(new Action(box.Close));
+            WaitFor(() => !Application.OpenForms.OfType<MagicMB>().Any(b => b.Visible));
             forms.ForEach(f => f.Dispose());
             // The progress page never unsubscribes from the singleton.
             typeof(Installer).GetField("InstallProgressChanged", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Installer.Instance, null);
@@ -334,15 +337,20 @@ namespace NorraLio.Tests
         [Fact]
         public void ProgressPage_ReachesHundredPercentAndPressesNext()
         {
-            string source = Path.Combine(root, "source.ex4"), destination = Path.Combine(root, "t", "experts", "x.ex4");
+            string terminal = NewTerminal("t"), source = Path.Combine(root, "source.ex4"), destination = Path.Combine(terminal, "experts", "x.ex4");
             File.WriteAllText(source, "x");
-            Installer.Instance.Context["InstallInfos"] = new Collection<InstallInfo>();
+            Installer.Instance.Context["InstallInfos"] = new Collection<InstallInfo> { new InstallInfo { InstallPath = terminal, Chart = new Chart(Path.Combine(terminal, "profiles", "main", "chart01.chr")) } };
             var page = new InstallationProgressPage { GetFilesToCopy = infos => new Dictionary<string, string> { { destination, source } } };
             var after = new ExternalWizardPage();
             ShowSheet(page, after);
 
-            // Chart setup follows the copy; it is done once it has opened the Instances key.
-            installed = () => after.Visible && Registry.CurrentUser.OpenSubKey(InstancesKey) != null;
+            // Chart setup follows the copy and records the terminal last, under a key that may
+            // already be there.
+            installed = () =>
+            {
+                using (var key = Registry.CurrentUser.OpenSubKey(InstancesKey))
+                    return after.Visible && key != null && key.GetValueNames().Contains(terminal);
+            };
             Assert.True(WaitFor(installed));
             Assert.Equal(100, Find<ProgressBar>(page, "progressBar").Value);
             Assert.Equal("100 %", Find<Label>(page, "labelPercentage").Text);
