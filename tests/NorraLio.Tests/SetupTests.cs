@@ -117,7 +117,7 @@ namespace NorraLio.Tests
             Assert.True(SpinWait.SpinUntil(() => File.Exists(Path.Combine(provider, "started")) && File.Exists(Path.Combine(processor, "started")), 10000));
             Assert.Contains("key=\"defaultLang\" value=\"de\"", File.ReadAllText(_licenseConfig));
             Process licenseInstaller = null;
-            Assert.True(SpinWait.SpinUntil(() => (licenseInstaller = FindLicenseInstaller(started)) != null, 10000));
+            Assert.True(SpinWait.SpinUntil(() => (licenseInstaller = FindLicenseInstaller(started, "de")) != null, 10000));
             licenseInstaller.Kill();
 
         }
@@ -132,15 +132,20 @@ namespace NorraLio.Tests
             }
         }
 
-        private static Process FindLicenseInstaller(DateTime after)
+        /// <summary>
+        /// The licence installer that this test's setup started: the one in the setup's own folder,
+        /// run with exactly <paramref name="culture"/> as its argument, since <paramref name="after"/>.
+        /// </summary>
+        private static Process FindLicenseInstaller(DateTime after, string culture)
         {
+            string path = Path.Combine(Bin, "LicenseInstaller.exe");
             foreach (string dir in Directory.GetDirectories("/proc").Where(d => Path.GetFileName(d).All(char.IsDigit)))
             {
                 try
                 {
-                    string cmdline = File.ReadAllText(Path.Combine(dir, "cmdline"));
+                    string[] args = File.ReadAllText(Path.Combine(dir, "cmdline")).TrimEnd('\0').Split('\0');
                     var process = Process.GetProcessById(int.Parse(Path.GetFileName(dir)));
-                    if (cmdline.Contains("LicenseInstaller.exe") && cmdline.Contains("de") && process.StartTime >= after.AddSeconds(-1))
+                    if (args.Length >= 2 && args[args.Length - 2] == path && args[args.Length - 1] == culture && process.StartTime >= after.AddSeconds(-1))
                         return process;
                 }
                 catch (Exception)
