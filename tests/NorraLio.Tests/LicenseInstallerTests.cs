@@ -267,9 +267,12 @@ namespace NorraLio.Tests
             string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "MetaQuotes", "Terminal", Guid.NewGuid().ToString("N"));
             Write(Path.Combine(data, "origin.txt"), mt);
             File.Copy(Path.Combine(mt, "profiles", "default", "chart01.chr"), Write(Path.Combine(data, "profiles", "default", "chart01.chr"), ""), true);
+            string other = Path.Combine(mt, "profiles", "default", "chart03.chr");
+            byte[] otherBytes = File.ReadAllBytes(other);
             try
             {
                 LicenseInstaller.LicenseInstaller.Instance.InstallLicense(mt, "THE-KEY");
+                Assert.Equal(otherBytes, File.ReadAllBytes(other));
 
                 Assert.Equal(new Dictionary<string, string> { { "SignalProvider", "THE-KEY" }, { "SignalProcessorMultilicense", "THE-KEY" }, { "OtherEA", "" } }, RegKeys(mt));
                 Assert.Equal("THE-KEY", RegKeys(data)["SignalProvider"]);

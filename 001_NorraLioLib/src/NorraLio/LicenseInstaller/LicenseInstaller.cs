@@ -60,15 +60,18 @@ namespace NorraLio.LicenseInstaller
             string[] folders = { mtFolder, Terminal.GetTerminalPathInRoamingFolder(mtFolder), Terminal.HasVirtualFoler(mtFolder) ? Utils.GetVirtualStoreDir(mtFolder) : null };
             foreach (string folder in folders.Where(f => f != null))
             {
-                var chartsWorker = new ChartsWorker(folder);
-                var charts = chartsWorker.Charts.Where(c => c.Expert is IRegisterable).ToList();
+                var charts = new ChartsWorker(folder).Charts.Where(c => c.Expert is IRegisterable).ToList();
                 if (charts.Count == 0)
                     continue;
+                // Only the charts that get the key are written: reading a chart resets its
+                // expert's flags, so writing the others would change them.
                 foreach (Chart chart in charts)
+                {
                     ((IRegisterable)chart.Expert).RegKey = regKey;
-                chartsWorker.Save();
-                foreach (Chart chart in charts)
+                    using (var writer = new ChrWriter(chart.Path))
+                        writer.Write(chart);
                     chart.SaveExpertSettingsFile();
+                }
                 registered += charts.Count;
             }
 
