@@ -6,25 +6,19 @@ namespace NorraLio.Lib
     public static class AsyncFactory
     {
 
-        /// <summary>
-        /// Shared by every call, so two operations running at the same time can overwrite or clear
-        /// each other's captured exception.
-        /// </summary>
-        private static Exception _ThreadException = null;
-
         public delegate void ActionDelegate();
 
         /// <summary>
         /// With waitForFinish false the call returns immediately and an exception from the action
-        /// is stored but never rethrown.
+        /// is caught but never rethrown. Each call keeps its own exception.
         /// </summary>
         public static void PerformAsyncOperation(ActionDelegate action, bool showPleaseWait = true, bool waitForFinish = true)
         {
-            _ThreadException = null;
+            Exception threadException = null;
 
             Thread thread = new Thread(()=>
             {
-                DoAction(action);
+                threadException = DoAction(action);
             });
             thread.Start();
             if (waitForFinish)
@@ -46,18 +40,19 @@ namespace NorraLio.Lib
                         WaitDialogManager.HideWaitDialog();
                     }
                 }
-                if (_ThreadException != null)
+                if (threadException != null)
                 {
                     // Rethrowing here replaces the exception's original stack trace with this one.
-                    throw _ThreadException;
+                    throw threadException;
                 }
             }
         }
-        private static void DoAction(ActionDelegate action)
+        private static Exception DoAction(ActionDelegate action)
         {
             try
             {
                 action.Invoke();
+                return null;
             }
             catch (ThreadAbortException)
             {
@@ -67,7 +62,7 @@ namespace NorraLio.Lib
             }
             catch (Exception exception)
             {
-                _ThreadException = exception;
+                return exception;
             }
         }
         private static void WaitForThreadStopped(Thread thread)

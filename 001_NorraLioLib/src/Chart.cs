@@ -44,14 +44,12 @@ namespace NorraLio.Lib
 		{
 		    get 
 		    {
-		        // Throws if "period" is absent or not an integer string; the setter stores a
-		        // short, which this string cast does not read back directly.
+		        // Throws if "period" is absent or not an integer.
 		        return int.Parse( (string)Utils.GetParamValue( Parameters, "period"));
 		    }
 		    set 
 		    {
-		        // Convert.ToInt16 throws OverflowException for a period above 32767.
-		        Parameters["period"] = Convert.ToInt16(value);
+		        Parameters["period"] = value;
 		    }
 		}
 

@@ -152,11 +152,10 @@ namespace NorraLio.Lib
                 name += ".chr";
             }
             
-            // Reads the cached list directly, so it returns null until Charts or Refresh has
-            // loaded it.
-            if (_charts != null)
+            // Charts loads the list on first use, so a chart already in the profile is found.
+            if (Charts != null)
             {
-                foreach (Chart chart in _charts)
+                foreach (Chart chart in Charts)
                 {
                     string chartFileName = Path.GetFileName(chart.Path);
                     // File name comparison ignores case, as Windows paths do.
@@ -272,9 +271,8 @@ namespace NorraLio.Lib
             if (platform == TradingPlatform.Mt5Terminal)
                 return;
 
-            // Uses the field, so calling Save before Charts or Refresh has loaded the list throws
-            // a NullReferenceException.
-            foreach (Chart chart in _charts)
+            // Charts loads the list on first use, so Save works before Charts or Refresh was read.
+            foreach (Chart chart in Charts)
             {
                 using (ChrWriter writer = new ChrWriter(chart.Path))
                 {
@@ -421,10 +419,13 @@ namespace NorraLio.Lib
                     var allLines = System.IO.File.ReadAllLines(file);
                     for (int i = 0; i < allLines.Count(); i++)
                     {
-                        // The block goes before every "<window>" line, so a file with several
-                        // windows gets it more than once.
-                        if (allLines[i].Trim() == "<window>")
+                        // The block goes before the first "<window>" line only, so a file with
+                        // several windows gets it once.
+                        if (allLines[i].Trim() == "<window>" && !fileContainsExpert)
+                        {
                             sb.AppendLine(expert);
+                            fileContainsExpert = true;
+                        }
 
                         // The last line gets no trailing newline, so the line count of the file is
                         // kept.

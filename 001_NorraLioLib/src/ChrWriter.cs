@@ -132,8 +132,8 @@ namespace NorraLio.Lib
 
         /// <summary>
         /// A null dictionary writes nothing. Otherwise it writes a newline, then one "key=value"
-        /// line per entry, in Hashtable enumeration order, not insertion order. WriteString escapes
-        /// &amp;, &lt; and &gt; inside values.
+        /// line per entry, in Hashtable enumeration order, not insertion order. Values are written
+        /// as they are, unescaped, as the terminal writes them and ChrReader reads them.
         /// </summary>
         private static void WriteParamsAsXmlText(IDictionary hashtable, XmlWriter xmlWriter)
         {
@@ -143,7 +143,7 @@ namespace NorraLio.Lib
             xmlWriter.WriteString(Environment.NewLine);
             foreach (var key in hashtable.Keys)
             {
-                xmlWriter.WriteString(string.Format("{0}={1}{2}", key, hashtable[key], Environment.NewLine));
+                xmlWriter.WriteRaw(string.Format("{0}={1}{2}", key, hashtable[key], Environment.NewLine));
             }
         }
 

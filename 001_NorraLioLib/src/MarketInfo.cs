@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using NorraLio.Lib.Exceptions;
@@ -50,9 +51,9 @@ namespace NorraLio.Lib
         }
 
         /// <summary>
-        /// Makes up to three attempts, 500 ms apart, and retries only on IOException, such as a
-        /// file the terminal is still writing. If all attempts fail, the cached values stay as they
-        /// were. Parse errors are not caught and still propagate.
+        /// Makes up to three attempts, 500 ms apart, and retries on IOException and on a file the
+        /// terminal is still writing (a line or the balance missing). If all attempts fail, the
+        /// cached values stay as they were.
         /// </summary>
         private void RefreshInfo()
         {
@@ -69,7 +70,7 @@ namespace NorraLio.Lib
             {
                 GetInfoFromFile();
             }
-            catch (IOException)
+            catch (Exception e) when (e is IOException || e is NullReferenceException || e is IndexOutOfRangeException || e is FormatException)
             {
                 return false;
             }
@@ -108,23 +109,23 @@ namespace NorraLio.Lib
                     }
                     line = readStream.ReadLine();
                     var balanceString = line.Split('=')[1];
-                    _accountBalance = Double.Parse(balanceString);
+                    _accountBalance = Double.Parse(balanceString, CultureInfo.InvariantCulture);
                 }
             }
         }
 
         /// <summary>
-        /// Double.Parse uses the current culture, so the decimal mark must match the machine's
-        /// settings. Digits are parsed as a double and truncated, so "5.0" gives 5.
+        /// Numbers are parsed with the invariant culture, as the terminal writes them ("1.2345").
+        /// Digits are parsed as a double and truncated, so "5.0" gives 5.
         /// </summary>
         private static SymbolInfo ParseSymbolInfo(string line)
         {
             string[] infoArray = line.Split(';');
             string name = infoArray[0];
-            double bid = Double.Parse(infoArray[1]);
-            double ask = Double.Parse(infoArray[2]);
-            int digits = (int) Double.Parse(infoArray[3]);
-            double lotSize = Double.Parse(infoArray[4]);
+            double bid = Double.Parse(infoArray[1], CultureInfo.InvariantCulture);
+            double ask = Double.Parse(infoArray[2], CultureInfo.InvariantCulture);
+            int digits = (int) Double.Parse(infoArray[3], CultureInfo.InvariantCulture);
+            double lotSize = Double.Parse(infoArray[4], CultureInfo.InvariantCulture);
             var symbolInfo = new SymbolInfo(name, bid, ask, digits, lotSize);
             return symbolInfo;
         }

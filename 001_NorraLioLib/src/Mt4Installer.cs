@@ -72,22 +72,23 @@ namespace NorraLio.Lib
 
         private bool PerformCopyMtFiles()
         {
+            bool result = true;
             foreach (var mtFile in MtFiles)
             {
-                SmartCopyMtFile(mtFile);
+                result &= SmartCopyMtFile(mtFile);
             }
-            return true;
+            return result;
         }
 
         /// <summary>
         /// The Roaming copy is tried only when the copy under MtFolder returns false, meaning the
-        /// source file is missing or the target folder could not be created. The return value is
-        /// always true whatever happened.
+        /// source file is missing or the target folder could not be created. Returns false when
+        /// neither copy was made.
         /// </summary>
         private bool SmartCopyMtFile(MtFile mtFile)
         {
             if (!CopyFileToFolder(mtFile.SourceFilePath, GetOutputFolder(mtFile, Mq4Folder)))
-                CopyFileToFolder(mtFile.SourceFilePath, GetOutputFolder(mtFile, Mq4FolderInRoaming));
+                return CopyFileToFolder(mtFile.SourceFilePath, GetOutputFolder(mtFile, Mq4FolderInRoaming));
 
             return true;
         }
@@ -252,9 +253,9 @@ namespace NorraLio.Lib
                         case MtFileType.Indicator:
                             return Path.Combine(mql4Folder, "Indicators");
                         case MtFileType.Template:
-                            // Templates are resolved through the Roaming lookup applied to the
-                            // MQL4 path, not to the terminal folder.
-                            return Path.Combine(Terminal.GetTerminalPathInRoamingFolder(mql4Folder), "templates");
+                            // Templates sit in the Roaming data folder of the terminal that holds
+                            // this MQL4 folder, else in the data folder that holds it.
+                            return Path.Combine(Terminal.GetTerminalPathInRoamingFolder(Path.GetDirectoryName(mql4Folder)) ?? Path.GetDirectoryName(mql4Folder), "templates");
                         case MtFileType.Preset:
                             return Path.Combine(mql4Folder, "Presets");
                         case MtFileType.OtherFiles:

@@ -80,19 +80,20 @@ namespace NorraLio.Lib
 
         private bool PerformCopyMtFiles()
         {
+            bool result = true;
             foreach (var mtFile in MtFiles)
             {
-                SmartCopyMtFile(mtFile);
+                result &= SmartCopyMtFile(mtFile);
             }
-            return true;
+            return result;
         }
 
         private bool SmartCopyMtFile(MtFile mtFile)
         {
-            // Falls back to Roaming only when the copy into MtFolder\MQL5 returns false. Errors
-            // are not reported to the caller.
+            // Falls back to Roaming, when there is one, only when the copy into MtFolder\MQL5
+            // returns false; false when neither copy was made.
             if (!CopyFileToFolder(mtFile.SourceFilePath, GetOutputFolder(mtFile, Mq5Folder)))
-                CopyFileToFolder(mtFile.SourceFilePath, GetOutputFolder(mtFile, Mq5FolderInRoaming));
+                return Mq5FolderInRoaming != null && CopyFileToFolder(mtFile.SourceFilePath, GetOutputFolder(mtFile, Mq5FolderInRoaming));
 
             return true;
         }
@@ -209,9 +210,9 @@ namespace NorraLio.Lib
                         case MtFileType.Indicator:
                             return Path.Combine(mql5Folder, "Indicators");
                         case MtFileType.Template:
-                            // The Roaming lookup is applied to the MQL5 path here, not to the
-                            // terminal folder.
-                            return Path.Combine(Terminal.GetTerminalPathInRoamingFolder(mql5Folder), "templates");
+                            // Templates sit in the Roaming data folder of the terminal that holds
+                            // this MQL5 folder, else in the data folder that holds it.
+                            return Path.Combine(Terminal.GetTerminalPathInRoamingFolder(Path.GetDirectoryName(mql5Folder)) ?? Path.GetDirectoryName(mql5Folder), "templates");
                         case MtFileType.Preset:
                             return Path.Combine(mql5Folder, "Presets");
                         case MtFileType.OtherFiles:
@@ -271,17 +272,16 @@ namespace NorraLio.Lib
         }
         private bool IsMtFileExistsAndCorrect(MtFile mtFile)
         {
-            // Both MQL5 locations must pass. A Roaming lookup that returns empty makes the second
-            // lookup throw for non-template files.
+            // Both MQL5 locations must pass; a terminal with no Roaming folder has only the first.
             return
                 IsFileExistsAndCorrectOrFolderWithFileNotExists(
                     mtFile.SourceFilePath,
                     GetOutputFolder(mtFile, Mq5Folder)
-                ) &&
+                ) && (Mq5FolderInRoaming == null ||
                 IsFileExistsAndCorrectOrFolderWithFileNotExists(
                     mtFile.SourceFilePath,
                     GetOutputFolder(mtFile, Mq5FolderInRoaming)
-                );
+                ));
         }
 
         public static bool HasCorrectFileVersionInFolder(MtFile mtFile, string destinationFilePath)

@@ -74,6 +74,21 @@ namespace NorraLio.Tests
         }
 
         [Fact]
+        public void SetupExpertOnTheChart_OnAFreshWorker_PutsTheExpertOnTheChartOfThatName()
+        {
+            string profile = Path.Combine(_mt, "profiles", "default");
+            string path = Chr(profile, "chart01.chr", "GBPUSD", null);
+            var worker = new ChartsWorker(_mt);
+
+            worker.SetupExpertOnTheChart("chart01", new SignalProcessor());
+            worker.Save();
+
+            Assert.Single(worker.Charts);
+            Assert.Single(Read(path).Windows);
+            Assert.True(new ChartsWorker(_mt).IsExpertOnTheChart("chart01.chr", new SignalProcessor()));
+        }
+
+        [Fact]
         public void SaveExpertSettingsFile_WritesThePresetOfTheChartsExpert()
         {
             string profile = Path.Combine(_mt, "profiles", "default");
@@ -93,7 +108,7 @@ namespace NorraLio.Tests
             string profile = Terminal.GetLastProfileMt5Path(_mt);
             Assert.Equal(Path.Combine(_mt, "MQL5", "Profiles", "Charts", "Mine"), profile);
             string taken = Chr(profile, "chart01.chr", "EURUSD", "Other");
-            string free = Chr(profile, "chart02.chr", "USDJPY", null);
+            string free = Write(Path.Combine(profile, "chart02.chr"), "<chart>\r\nsymbol=USDJPY\r\n<window>\r\nheight=100\r\n</window>\r\n<window>\r\nheight=50\r\n</window>\r\n</chart>\r\n");
             string before = File.ReadAllText(taken);
 
             new ChartsWorker(_mt, TradingPlatform.Mt5Terminal).SetupExpertOnTheNewChart(new SignalProcessor());
@@ -101,7 +116,8 @@ namespace NorraLio.Tests
             Assert.Equal(before, File.ReadAllText(taken));
             var chart = Read(free);
             Assert.Equal("SignalProcessor", Assert.IsType<SignalProcessor>(chart.Expert).Name);
-            Assert.Single(chart.Windows);
+            Assert.Equal(2, chart.Windows.Count);
+            Assert.Single(File.ReadAllLines(free), l => l == "<expert>");
             Assert.False(ChartsWorker.InstallExpertMT5(_mt, "SignalProcessor"));
         }
 
@@ -135,15 +151,18 @@ namespace NorraLio.Tests
         public void ExpertInputs_BoolIntDouble_RoundTripThroughAChartFile_NullsAsTheSentinel()
         {
             string path = Path.Combine(_mt, "chart01.chr");
-            var chart = new Chart(path) { Symbol = "EURUSD" };
+            var chart = new Chart(path) { Symbol = "EURUSD", Period = 43200 };
             chart.Expert = new SignalProcessor
             {
                 UseFixedLot = true, ProcessPendingBuyExecution = true, ProcessPendingSellExecution = false,
                 MaxNumberOfOrders = 4, MaxNumberOfOrdersPerSymbol = null, RiskPercentage = 1.25
             };
+            var set = (SignalProcessor)chart.Expert;
+            Assert.Equal(new object[] { true, 4, 1.25, false, false }, new object[] { set.ProcessPendingBuyExecution, set.MaxNumberOfOrders, set.RiskPercentage, set.AutoAdjustLotSizeBasedOnBalance, set.AutoAdjustLotSizeBasedOnEquity });
             using (var writer = new ChrWriter(path))
                 writer.Write(chart);
 
+            Assert.Equal(43200, Read(path).Period);
             var p = Assert.IsType<SignalProcessor>(Read(path).Expert);
             Assert.True(p.UseFixedLot);
             Assert.True(p.ProcessPendingBuyExecution);
@@ -161,6 +180,19 @@ namespace NorraLio.Tests
             systems["Swing AUDUSD"].IsActive = false;
             Assert.Equal("Bora EURUSD:2;Swing Weekly:1.5", systems.GetActiveSystemsAsCSV());
             Assert.Equal("Bora EURUSD;Swing Weekly", systems.GetAllowedSystemsCSV());
+
+            Assert.Empty(SystemSpecificRiskPercentages.Parse(""));
+            Assert.Single(SystemSpecificRiskPercentages.Parse("Bora EURUSD:2;"));
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("Swing Weekly:0.5", SystemSpecificRiskPercentages.Parse("Swing Weekly:0.5").GetActiveSystemsAsCSV());
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
 
             Assert.Throws<InvalidParameterValueException>(() => SystemSpecificRiskPercentages.Parse("Bora EURUSD:two"));
             var processor = new SignalProcessor();
@@ -232,6 +264,12 @@ namespace NorraLio.Tests
             Assert.Equal("Finish", loc.GetPhrase(2));
             Assert.Equal("Eins\r\nZwei", loc.GetPhrase(3));
             Assert.Equal("fallback", loc.GetPhrase(99, "fallback"));
+
+            // A translation written without its changed flag reads as unchanged.
+            File.WriteAllText(_file, "<Strings>\r\n1 \"Next >\" 0 \"Weiter >\" 1 1\r\n2 \"Finish\" 0 0 \"Fertig\" 1\r\n</Strings>\r\n");
+            var items = loc.GetStrings();
+            Assert.Equal(new[] { "Next >:0:0", "Weiter >:1:1" }, items[1].Select(i => i.Phrase + ":" + i.Language + ":" + i.Changed));
+            Assert.Equal(new[] { "Finish:0:0", "Fertig:1:0" }, items[2].Select(i => i.Phrase + ":" + i.Language + ":" + i.Changed));
         }
 
         [Fact]

@@ -135,15 +135,15 @@ namespace NorraLio.Lib.Experts
 
         /// <summary>
         /// Returns null only when the key is absent. A present value that does not parse throws
-        /// InvalidParameterValueException. The stored value must be a string, and it is parsed with
-        /// the current culture.
+        /// InvalidParameterValueException. The stored value is read as text and parsed with the
+        /// current culture.
         /// </summary>
         protected double? GetDoubleInput(string propName)
         {
             if (Inputs.Contains(propName))
             {
                 double result;
-                if (double.TryParse((string)Inputs[propName], out result))
+                if (double.TryParse(Convert.ToString(Inputs[propName]), out result))
                 {
                     return result;
                 }
@@ -158,7 +158,7 @@ namespace NorraLio.Lib.Experts
             if (Inputs.Contains(propName))
             {
                 int result;
-                if (int.TryParse((string)Inputs[propName], out result))
+                if (int.TryParse(Convert.ToString(Inputs[propName]), out result))
                 {
                     return result;
                 }
@@ -188,7 +188,7 @@ namespace NorraLio.Lib.Experts
             if (Inputs.Contains(propName))
             {
                 // A present key is converted by Utils.StringToBoolean; an absent key gives null.
-                return Utils.StringToBoolean(( (string)Inputs[propName]) );
+                return Utils.StringToBoolean(Convert.ToString(Inputs[propName]));
             }
             return null;
         }

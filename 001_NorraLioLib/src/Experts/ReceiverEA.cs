@@ -115,25 +115,22 @@ namespace NorraLio.Lib.Experts
 
         public bool AutoAdjustLotSizeBasedOnBalance
         {
-            // Uses ToString rather than a cast, so the Int16 written by the setter reads back
-            // correctly, but a missing key makes the call fail on a null value.
-            get { return Utils.StringToBoolean(Utils.GetParamValue(Inputs, "AutoAdjustLotSizeBasedOnBalance").ToString(), false); }
+            // A missing key reads as false.
+            get { return Utils.StringToBoolean((string)Utils.GetParamValue(Inputs, "AutoAdjustLotSizeBasedOnBalance"), false); }
             set { Inputs["AutoAdjustLotSizeBasedOnBalance"] = Convert.ToInt16(value); }
         }
 
         public bool AutoAdjustLotSizeBasedOnEquity
         {
-            // Same rule as the balance flag: ToString accepts the stored Int16, and a missing key
-            // fails.
-            get { return Utils.StringToBoolean(Utils.GetParamValue(Inputs, "AutoAdjustLotSizeBasedOnEquity").ToString(), false); }
+            // Same rule as the balance flag: a missing key reads as false.
+            get { return Utils.StringToBoolean((string)Utils.GetParamValue(Inputs, "AutoAdjustLotSizeBasedOnEquity"), false); }
             set { Inputs["AutoAdjustLotSizeBasedOnEquity"] = Convert.ToInt16(value); }
         }
         
 
         public bool ReverseMode
         {
-            // The cast to string fails once the setter has stored an Int16, unless the value is
-            // rewritten as a string before it is read.
+            // GetParamValue gives the stored Int16 as text, so the value reads back.
             get { return Utils.StringToBoolean((string)Utils.GetParamValue(Inputs, "ReverseMode"), false); }
             set { Inputs["ReverseMode"] = Convert.ToInt16(value); }
         }

@@ -425,14 +425,14 @@ namespace NorraLio.Lib.Localizator
                 phrase = phrase.Remove(0, pos + 1);
                 // Each match takes the quoted text, then the language id and an optional one-digit
                 // changed flag.
-                const string pattern = "(?<=\\\")(?<phrase>.*?)\\\"\\s(?<lang>\\d*?)\\s(?<changed>\\d?)";
+                const string pattern = "(?<=\\\")(?<phrase>.*?)\\\"\\s(?<lang>\\d+)\\s?(?<changed>\\d?)";
 
                 var result = Regex.Matches(phrase, pattern);
                 var translateItems = new List<TranslateItem>();
                 foreach (Match match in result)
                 {
-                    // A missing changed digit leaves the group empty and int.Parse throws.
-                    var translateItem = new TranslateItem { Changed = int.Parse(match.Groups["changed"].Value), Phrase = match.Groups["phrase"].Value, Language = int.Parse(match.Groups["lang"].Value)};
+                    // A missing changed digit leaves the group empty and reads as 0.
+                    var translateItem = new TranslateItem { Changed = match.Groups["changed"].Value == "" ? 0 : int.Parse(match.Groups["changed"].Value), Phrase = match.Groups["phrase"].Value, Language = int.Parse(match.Groups["lang"].Value)};
                     translateItems.Add(translateItem);
                 }
                 translateData.Add(phraseId, translateItems);

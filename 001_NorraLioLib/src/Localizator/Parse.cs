@@ -34,17 +34,16 @@ namespace NorraLio.Lib.Localizator
 
             for (int i = 1; i < array.Length; i += 2)
             {
-                // A trailing unmatched quote leaves i + 1 past the end and throws
-                // IndexOutOfRangeException.
-                if (!Regex.IsMatch(array[i + 1], @"\s*\d\s*\d\s*"))
+                // The language id and the flag are separated by white space; a text with no such
+                // part after it, as after a trailing unmatched quote, is an error in the file too.
+                if (i + 1 >= array.Length || !Regex.IsMatch(array[i + 1], @"\s*\d+\s+\d\s*"))
                 {
                     throw new Exception("Error in language file");
                 }
 
-                // Takes the second space-separated token, so the part must start with exactly one
-                // space; e.g. " 1 0" gives 1.
+                // Takes the first token between white space; e.g. " 1 0" gives 1.
                 int language_id =
-                    int.Parse(array[i + 1].Split(' ')[1], NumberStyles.AllowTrailingWhite |
+                    int.Parse(array[i + 1].Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[0], NumberStyles.AllowTrailingWhite |
                               NumberStyles.AllowLeadingWhite | NumberStyles.AllowLeadingSign,
                               new CultureInfo("EN-us"));
                 // Underscores stand for literal quotes inside a text, since the quote is the

@@ -260,8 +260,9 @@ namespace NorraLio.Lib.UserControls
                         if (subKey == null)
                             continue;
 
-                        // Reads the default (unnamed) value of each subkey.
+                        // Reads the default (unnamed) value of each subkey, then closes it.
                         var val = subKey.GetValue(string.Empty);
+                        subKey.Close();
 
                         if (val == null)
                             continue;
@@ -337,7 +338,7 @@ namespace NorraLio.Lib.UserControls
                     }
                 }
                 cbMtFolders.SelectedIndex = cbMtFolders.Items.Count - 1;
-                cbMtFolders.SelectedText = newMtFolder;
+                cbMtFolders.Text = newMtFolder;
             }
         }
 
@@ -616,12 +617,14 @@ namespace NorraLio.Lib.UserControls
 
 
         /// <summary>
-        /// Also shows or hides the warning label, so reading IsMtFolderValid changes the UI.
+        /// Also shows or hides the warning label, so reading IsMtFolderValid changes the UI. No
+        /// folder, or text that is no path, is invalid.
         /// </summary>
         private bool ValidateMtFolder()
         {
-
-            if (File.Exists(Path.Combine(SelectedMtFolder, @"terminal.exe")))
+            var selectedMtFolder = SelectedMtFolder;
+            if (selectedMtFolder != null && selectedMtFolder.IndexOfAny(Path.GetInvalidPathChars()) == -1
+                && File.Exists(Path.Combine(selectedMtFolder, @"terminal.exe")))
             {
                 SetlbInvalidFolderInfoVisible(false);
                 return true;
@@ -652,15 +655,16 @@ namespace NorraLio.Lib.UserControls
 
         private void BtnOpenFolderClick(object sender, EventArgs e)
         {
-            FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-
-            var result = folderBrowserDialog.ShowDialog();
-
-            if (result == DialogResult.OK)
+            using (FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog())
             {
-                // In Editing mode this text change raises TextChanged, which revalidates the
-                // folder and notifies listeners.
-                SetcbMtFoldersText(folderBrowserDialog.SelectedPath);
+                var result = folderBrowserDialog.ShowDialog();
+
+                if (result == DialogResult.OK)
+                {
+                    // In Editing mode this text change raises TextChanged, which revalidates the
+                    // folder and notifies listeners.
+                    SetcbMtFoldersText(folderBrowserDialog.SelectedPath);
+                }
             }
         }
     }

@@ -97,8 +97,7 @@ namespace NorraLio.Lib.UserControls
 
 		private void tbNumber_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			// Blocking a key here only stops its insertion; the checks below still run and may
-			// recolor the box for a key that never lands.
+			// A blocked key never lands, so the text and its color stay as they are.
 			if (!char.IsControl(e.KeyChar)
 			&& !char.IsDigit(e.KeyChar)
 			&& (e.KeyChar != '.')
@@ -106,6 +105,7 @@ namespace NorraLio.Lib.UserControls
 			&& e.KeyChar != '-')
 			{
 				e.Handled = true;
+				return;
 			}
 
 			// Predicts the text as if the key were typed at the caret, ignoring any selected text

@@ -251,8 +251,7 @@ namespace NorraLio.Lib.Experts.FieldTypes
         }
 
         /// <summary>
-        /// Ignores order. Because duplicates are not handled, [A,A] equals [A,B] only when B also
-        /// appears; it checks counts and that each item here is present there.
+        /// Ignores order; each name must appear as often in both groups.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -265,13 +264,7 @@ namespace NorraLio.Lib.Experts.FieldTypes
                 if (anotherInstance.Count != this.Count)
                     return false;
 
-                foreach (string item in this)
-                {
-                    if (!anotherInstance.ContainsValue(item))
-                        return false;
-                }
-
-                return true;
+                return this.OrderBy(item => item, StringComparer.Ordinal).SequenceEqual(anotherInstance.OrderBy(item => item, StringComparer.Ordinal));
             }
 
             return false;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using System.Text;
 
 namespace NorraLio.Lib.Experts.FieldTypes
@@ -38,17 +39,15 @@ namespace NorraLio.Lib.Experts.FieldTypes
         {
             SystemSpecificRiskPercentages result = new SystemSpecificRiskPercentages();
             
-            // An empty input yields one empty entry, which has no ':' part, so nameAndValue[1]
-            // throws IndexOutOfRangeException; a trailing ';' fails the same way.
-            string[] systems = getParamValue.Split(systemSeparator);
+            // Empty entries are skipped, so an empty input or a trailing ';' adds no system.
+            string[] systems = getParamValue.Split(new[] { systemSeparator }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string system in systems)
             {
                 string[] nameAndValue = system.Split(separatorBetweenNameAndValue);
                 string systemName = nameAndValue[0];
                 double risk;
-                // TryParse uses the current culture, so "sys3:0.5" fails on a machine whose
-                // decimal separator is a comma.
-                if(!double.TryParse(nameAndValue[1],out risk))
+                // Parsed with the invariant culture, so "sys3:0.5" reads the same on every machine.
+                if(!double.TryParse(nameAndValue[1], NumberStyles.Float, CultureInfo.InvariantCulture, out risk))
                 {
                     throw new Exceptions.InvalidParameterValueException(string.Format("Invalid risk value for {0}", systemName));
                 }
@@ -72,9 +71,8 @@ namespace NorraLio.Lib.Experts.FieldTypes
                 {
                     result.Append(systemInfo.SystemName);
                     result.Append(separatorBetweenNameAndValue);
-                    // Appending a double also uses the current culture, so output such as
-                    // "sys3:0,5" would not parse back with a period-decimal culture.
-                    result.Append(systemInfo.RiskPercentage);
+                    // Written with the invariant culture, as Parse reads it: "sys3:0.5".
+                    result.Append(systemInfo.RiskPercentage.ToString(CultureInfo.InvariantCulture));
                     result.Append(systemSeparator);
                 }
             }
