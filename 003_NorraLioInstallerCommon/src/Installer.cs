@@ -66,14 +66,28 @@ namespace NorraLio.Installer.Common
         {
             var installInfos = Context["InstallInfos"] as Collection<InstallInfo>;
             Debug.Assert(installInfos != null);
+            // With nothing to copy, or when removing or listing the files fails, chart setup is
+            // released at once instead of waiting for a copy that never runs.
             if (GetFilesToCopy == null)
+            {
+                resetEvent.Set();
                 return;
+            }
 
-            // Old expert DLLs are removed before the new files are copied, so the terminal cannot
-            // load them next to the new experts.
-            RemoveDllFromExpertsFolders(installInfos);
+            Dictionary<string, string> filesToCopy;
+            try
+            {
+                // Old expert DLLs are removed before the new files are copied, so the terminal
+                // cannot load them next to the new experts.
+                RemoveDllFromExpertsFolders(installInfos);
 
-            var filesToCopy = GetFilesToCopy(installInfos);
+                filesToCopy = GetFilesToCopy(installInfos);
+            }
+            catch
+            {
+                resetEvent.Set();
+                throw;
+            }
             // The UI culture is copied so that localized progress and error phrases on the worker
             // thread match the chosen language.
             var thread = new Thread(DoCopyFiles)
@@ -179,14 +193,15 @@ namespace NorraLio.Installer.Common
 
         private void SetupExperts()
         {
+            RegistryKey activationKey = null;
             try
             {
                 // Blocks until DoCopyFiles has finished with every file.
                 resetEvent.WaitOne();
                 var installInfos = Context["InstallInfos"] as Collection<InstallInfo>;
                 // Each install path is recorded as a value name with empty data under the
-                // Instances key.
-                var activationKey = GetOrCreateInstancesKey();
+                // Instances key, which is closed when chart setup ends.
+                activationKey = GetOrCreateInstancesKey();
                 // Adds a VirtualStore entry right after each terminal whose last used profile
                 // differs from its active one.
                 installInfos = InitInStallInfosForVirtualStore(installInfos);
@@ -249,6 +264,11 @@ namespace NorraLio.Installer.Common
                 
                     var caption = Localizator.Instance.GetPhrase(ErrorsAndMessages.CaptionError, "Error");
                     new MagicMB(exception.Message, caption, Lib.Forms.MessageType.Error).ShowDialog();
+            }
+            finally
+            {
+                if (activationKey != null)
+                    activationKey.Close();
             }
         }
 
@@ -407,9 +427,9 @@ namespace NorraLio.Installer.Common
             var currentUser = Registry.CurrentUser;
             var path = string.Format("Software\\{0}\\{1}", "NorraLio", "Forex Copier");
             // Opened writable and created when missing, both for the product key and for
-            // Instances.
-            var activationKey = currentUser.OpenSubKey(path, true) ?? currentUser.CreateSubKey(path);
-            return activationKey.OpenSubKey("Instances", true) ?? activationKey.CreateSubKey("Instances");
+            // Instances; the product key is closed once Instances is open.
+            using (var activationKey = currentUser.OpenSubKey(path, true) ?? currentUser.CreateSubKey(path))
+                return activationKey.OpenSubKey("Instances", true) ?? activationKey.CreateSubKey("Instances");
         }
 
         /// <summary>

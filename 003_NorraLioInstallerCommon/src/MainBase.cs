@@ -253,10 +253,10 @@ namespace NorraLio.Installer.Common
 
 		private void CenterForm()
 		{
-			// Uses the bounds of the screen that holds the form. For a 1920x1080 screen and a
-			// 600x400 client area, the form goes to (660, 340).
+			// Uses the bounds of the screen that holds the form. For a 1920x1080 screen at (1920, 0)
+			// and a 600x400 form, the form goes to (2580, 340).
 			Rectangle bounds = Screen.GetBounds(Bounds);
-			Location = new Point(bounds.Width / 2 - ClientSize.Width / 2, bounds.Height / 2 - ClientSize.Height / 2);
+			Location = new Point(bounds.X + bounds.Width / 2 - Width / 2, bounds.Y + bounds.Height / 2 - Height / 2);
 		}
 
 		protected static SignalProvider GetDefaultSignalProvider_ProOrFree(

@@ -74,9 +74,23 @@ namespace NorraLio.Tests
             if (!companyKeyExisted)
                 Registry.CurrentUser.DeleteSubKeyTree(CompanyKey, false);
             else
-                using (var key = Registry.CurrentUser.OpenSubKey(InstancesKey, true))
-                    foreach (var name in key?.GetValueNames().Where(n => n.StartsWith(root)) ?? new string[0])
-                        key.DeleteValue(name);
+                // Until a fresh read shows them gone: Mono's registry voids a writable handle of the
+                // key when the install closes its own at that moment.
+                WaitFor(() =>
+                {
+                    try
+                    {
+                        using (var key = Registry.CurrentUser.OpenSubKey(InstancesKey, true))
+                            foreach (var name in key?.GetValueNames().Where(n => n.StartsWith(root)) ?? new string[0])
+                                key.DeleteValue(name);
+                        using (var key = Registry.CurrentUser.OpenSubKey(InstancesKey))
+                            return key == null || !key.GetValueNames().Any(n => n.StartsWith(root));
+                    }
+                    catch (IOException)
+                    {
+                        return false;
+                    }
+                });
             if (createdFilesDir != null)
                 Directory.Delete(createdFilesDir, true);
             Directory.Delete(root, true);
@@ -232,6 +246,33 @@ namespace NorraLio.Tests
             using (var key = Registry.CurrentUser.OpenSubKey(InstancesKey))
                 Assert.Contains(provider, key.GetValueNames());
             Assert.Equal(new[] { "2", "1;2;3;4;5;6;7;8;" + Constants.FakeAccountNumber, "1;2;3;4;5;6;7;8;9" }, File.ReadAllLines(dat));
+        }
+
+        [Fact]
+        public void Install_WithNoFilesToCopy_StillWritesTheChartAndRecordsTheTerminal()
+        {
+            string terminal = NewTerminal("t");
+            // The copy signal as a new process has it: not yet set by an earlier install.
+            var copied = (ManualResetEvent)typeof(Installer).GetField("resetEvent", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Installer.Instance);
+            copied.Reset();
+            Installer.Instance.GetFilesToCopy = null;
+            Installer.Instance.Context["InstallInfos"] = new Collection<InstallInfo> { new InstallInfo { InstallPath = terminal, Chart = new Chart(Path.Combine(terminal, "profiles", "main", "chart01.chr")) } };
+            try
+            {
+                Installer.Instance.Install();
+                installed = () =>
+                {
+                    using (var key = Registry.CurrentUser.OpenSubKey(InstancesKey))
+                        return key != null && key.GetValueNames().Contains(terminal);
+                };
+                Assert.True(WaitFor(installed));
+                Assert.True(File.Exists(Path.Combine(terminal, "profiles", "main", "chart01.chr")));
+            }
+            finally
+            {
+                // Releases a chart setup that still waits, so no thread outlives the test.
+                copied.Set();
+            }
         }
 
         [Fact]

@@ -414,6 +414,8 @@ namespace NorraLio.Installer.Common.Pages {
                 catch (Exception)
                 {
                 }
+                // A process that is not returned is released at once.
+                process.Dispose();
             }
             return null;
         }

@@ -74,11 +74,14 @@ namespace NorraLio.Installer.Common.Pages
         }
 
         /// <summary>
-        /// If mail was already sent, returns early and leaves the closing handler attached.
-        /// Otherwise Next sends when the form is filled and skips when it is not.
+        /// Unhooks the closing handler, then returns if mail was already sent. Otherwise Next sends
+        /// when the form is filled and skips when it is not.
         /// </summary>
         private void FeedbackPage_WizardNext(object sender, WizardPageEventArgs e)
         {
+            // Unhooked here because SetActive adds the handler again on every entry, and stale
+            // handlers would click skip once per earlier visit.
+            GetWizard().FormClosing -= OnFormClosing;
             if (_feedbackControlCopierFree.WasMailSent)
                 return;
             if (_feedbackControlCopierFree.IsFilledData())
@@ -89,9 +92,6 @@ namespace NorraLio.Installer.Common.Pages
             {
                 _feedbackControlCopierFree.btnSkip.PerformClick();
             }
-            // Unhooked here because SetActive adds the handler again on every entry, and stale
-            // handlers would click skip once per earlier visit.
-            GetWizard().FormClosing -= OnFormClosing;
         }
 
         private void FeedbackPage_SetActive(object sender, CancelEventArgs e)

@@ -42,11 +42,15 @@ namespace NorraLio.Installer.Common.UserControls
             // With no installInfo, nothing is recorded, even when hidden mode is chosen.
             if (installInfo == null) return;
 
-            // Only hidden mode writes the key; choosing normal mode leaves any earlier value in
-            // Context as it was.
+            // Only hidden mode writes the key; choosing normal mode removes an earlier value, so
+            // the processor keeps its defaults.
             if (UseHideMode)
             {
                 Installer.Instance.Context[KeyHideMode] = UseHideMode;
+            }
+            else
+            {
+                Installer.Instance.Context.Remove(KeyHideMode);
             }
         }
 
