@@ -302,6 +302,7 @@ namespace NorraLio.LicenseInstaller
                 return;
 
             RegistryKey instances = productKey.OpenSubKey("Instances", true);
+            productKey.Close();
             if (instances == null)
                 return;
 
@@ -313,6 +314,7 @@ namespace NorraLio.LicenseInstaller
                 string installPath = keys[i];
                 listBoxPaths.Items.Add(installPath);
             }
+            instances.Close();
         }
 
         private void SetError(Control control, string errorText)

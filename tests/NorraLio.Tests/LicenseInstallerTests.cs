@@ -187,21 +187,22 @@ namespace NorraLio.Tests
         [Fact]
         public void TheWindowOpensWithThisMachinesHardwareIdAndTheRecordedTerminalFolders()
         {
+            // No handle is held while the window reads the key: Mono's registry voids a writable
+            // handle when another writable handle of the same key is closed.
             using (RegistryKey instances = Registry.CurrentUser.CreateSubKey(InstancesKey))
-            {
                 instances.SetValue(_dir, string.Empty);
-                try
-                {
-                    Main form = Open();
-                    string id = Get<TextBox>(form, "txtHardwareId").Text;
-                    Assert.Matches("^[0-9A-F]{4}(-[0-9A-F]{4}){3}$", id);
-                    Assert.Equal(LicenseInstaller.LicenseInstaller.GetHardwareID(), id);
-                    Assert.Contains(_dir, Get<ListBox>(form, "listBoxPaths").Items.Cast<string>());
-                }
-                finally
-                {
+            try
+            {
+                Main form = Open();
+                string id = Get<TextBox>(form, "txtHardwareId").Text;
+                Assert.Matches("^[0-9A-F]{4}(-[0-9A-F]{4}){3}$", id);
+                Assert.Equal(LicenseInstaller.LicenseInstaller.GetHardwareID(), id);
+                Assert.Contains(_dir, Get<ListBox>(form, "listBoxPaths").Items.Cast<string>());
+            }
+            finally
+            {
+                using (RegistryKey instances = Registry.CurrentUser.OpenSubKey(InstancesKey, true))
                     instances.DeleteValue(_dir);
-                }
             }
         }
 
