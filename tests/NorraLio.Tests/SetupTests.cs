@@ -177,12 +177,26 @@ namespace NorraLio.Tests
                 string[] listed = null;
                 SpinWait.SpinUntil(() => args.All((listed = Registry.CurrentUser.OpenSubKey(InstancesKey)?.GetValueNames() ?? new string[0]).Contains), 20000);
                 Set("listed", listed);
-                using (var key = Registry.CurrentUser.OpenSubKey(InstancesKey, true))
+                // Until they are gone: the install closes its own writable handle last, and Mono's
+                // registry voids a writable handle of the same key that is open at that moment.
+                SpinWait.SpinUntil(() =>
                 {
-                    foreach (string path in args.Where(listed.Contains))
-                        key.DeleteValue(path);
-                    key.Flush();
-                }
+                    try
+                    {
+                        using (var key = Registry.CurrentUser.OpenSubKey(InstancesKey, true))
+                        {
+                            foreach (string path in args.Where(key.GetValueNames().Contains))
+                                key.DeleteValue(path);
+                            key.Flush();
+                        }
+                        using (var key = Registry.CurrentUser.OpenSubKey(InstancesKey))
+                            return !args.Any(key.GetValueNames().Contains);
+                    }
+                    catch (IOException)
+                    {
+                        return false;
+                    }
+                }, 20000);
             }
 
             private static void Set(string name, object value) => AppDomain.CurrentDomain.SetData(name, value);
@@ -208,13 +222,24 @@ namespace NorraLio.Tests
             private static TPage WaitForPage<TPage>(WizardSheet wizard) where TPage : WizardPage =>
                 WaitFor(() => Current(wizard) as TPage);
 
-            private static void OnUi(Control control, Action action) => control.Invoke(action);
+            /// <summary>
+            /// Runs <paramref name="action"/> on the window's thread as its own events run there:
+            /// without the driver's execution context, which would restore the thread's culture after
+            /// the call.
+            /// </summary>
+            private static void OnUi(Control control, Action action)
+            {
+                using (ExecutionContext.SuppressFlow())
+                    control.Invoke(action);
+            }
 
             private static void Drive()
             {
                 try
                 {
-                    var selector = WaitFor(() => Application.OpenForms.OfType<LanguageSelector>().FirstOrDefault(f => f.Visible));
+                    // A window is worked only once its handle is made on the UI thread: before that
+                    // Mono's Invoke fails or runs the call on the driver's own thread.
+                    var selector = WaitFor(() => Application.OpenForms.OfType<LanguageSelector>().FirstOrDefault(f => f.Visible && f.IsHandleCreated && f.InvokeRequired));
                     if ((string)AppDomain.CurrentDomain.GetData("drive") == "Close")
                     {
                         OnUi(selector, selector.Close);
@@ -227,7 +252,7 @@ namespace NorraLio.Tests
                         Field<Button>(selector, "btnOk").PerformClick();
                     });
 
-                    var wizard = WaitFor(() => Application.OpenForms.OfType<WizardSheet>().FirstOrDefault(f => f.Visible));
+                    var wizard = WaitFor(() => Application.OpenForms.OfType<WizardSheet>().FirstOrDefault(f => f.Visible && f.IsHandleCreated && f.InvokeRequired));
                     var args = (string[])AppDomain.CurrentDomain.GetData("args");
                     OnUi(wizard, () =>
                     {
