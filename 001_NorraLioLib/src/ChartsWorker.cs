@@ -152,20 +152,16 @@ namespace NorraLio.Lib
                 name += ".chr";
             }
             
-            // Charts loads the list on first use, so a chart already in the profile is found.
-            if (Charts != null)
+            // Charts loads the list on first use and is never null, so a chart already in the
+            // profile is found.
+            foreach (Chart chart in Charts)
             {
-                foreach (Chart chart in Charts)
-                {
-                    string chartFileName = Path.GetFileName(chart.Path);
-                    // File name comparison ignores case, as Windows paths do.
-                    if (chartFileName != null && chartFileName.ToLower() == name.ToLower())
-                        return chart;
-                }
-                return null;
+                string chartFileName = Path.GetFileName(chart.Path);
+                // File name comparison ignores case, as Windows paths do.
+                if (chartFileName != null && chartFileName.ToLower() == name.ToLower())
+                    return chart;
             }
-            else
-                return null;
+            return null;
         }
 
         /// <summary> Creates <see cref="Chart"/> with <paramref name="chartName"/> name 
