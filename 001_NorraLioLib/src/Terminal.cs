@@ -94,7 +94,7 @@ namespace NorraLio.Lib
             return roaming == null ? null : GetLastProfilePath(roaming, TradingPlatform.Mt4Terminal);
         }
 
-        public static bool HasVirtualFoler(string installPath)
+        public static bool HasVirtualFolder(string installPath)
         {
             return Directory.Exists(Utils.GetVirtualStoreDir(installPath));
         }

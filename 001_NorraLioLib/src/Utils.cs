@@ -176,7 +176,7 @@ namespace NorraLio.Lib
         /// </summary>
         public static string GetActiveProfilePath(string mtPath)
         {
-            return Terminal.HasVirtualFoler(mtPath) ? Terminal.TerminalVirtualProfilesPath(mtPath) : GetLastUsedProfileDir(mtPath);
+            return Terminal.HasVirtualFolder(mtPath) ? Terminal.TerminalVirtualProfilesPath(mtPath) : GetLastUsedProfileDir(mtPath);
         }
 
         /// <summary>

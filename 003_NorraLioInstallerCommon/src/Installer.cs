@@ -235,7 +235,7 @@ namespace NorraLio.Installer.Common
                         }
 
                     //Writing at VirtualStore
-                    if (Terminal.HasVirtualFoler(installInfo.InstallPath))
+                    if (Terminal.HasVirtualFolder(installInfo.InstallPath))
                     {
                         var virtualTerminalPath = Terminal.TerminalVirtualProfilesPath(installInfo.InstallPath);
                         if (!String.IsNullOrEmpty(virtualTerminalPath))

@@ -57,7 +57,7 @@ namespace NorraLio.LicenseInstaller
         public void InstallLicense(string mtFolder, string regKey)
         {
             int registered = 0;
-            string[] folders = { mtFolder, Terminal.GetTerminalPathInRoamingFolder(mtFolder), Terminal.HasVirtualFoler(mtFolder) ? Utils.GetVirtualStoreDir(mtFolder) : null };
+            string[] folders = { mtFolder, Terminal.GetTerminalPathInRoamingFolder(mtFolder), Terminal.HasVirtualFolder(mtFolder) ? Utils.GetVirtualStoreDir(mtFolder) : null };
             foreach (string folder in folders.Where(f => f != null))
             {
                 var charts = new ChartsWorker(folder).Charts.Where(c => c.Expert is IRegisterable).ToList();
