@@ -132,8 +132,7 @@ namespace NorraLio.Lib
             string mq4DataDir_experts = System.IO.Path.Combine(mq4DataDir, "experts");
             string mq4DataDir_experts_presets = System.IO.Path.Combine(mq4DataDir_experts, "presets");
             // name file  expertName_DefaultSettings.set
-            string result = System.IO.Path.Combine(mq4DataDir_experts_presets, string.Format("{0}_DefaultSettings.set",expert.Name)); 
-            return result;
+            return System.IO.Path.Combine(mq4DataDir_experts_presets, string.Format("{0}_DefaultSettings.set",expert.Name));
         }
     }
 }

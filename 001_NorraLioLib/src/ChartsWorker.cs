@@ -62,10 +62,10 @@ namespace NorraLio.Lib
         /// <summary> 
         /// Constructs <see cref="ChartsWorker"/> object			
         /// </summary>
-        /// <param name="mtFodler"> mt data folder; can be created with <see cref="Terminal"/>.GetMtDataFolderPath	</param>
-        public ChartsWorker(string mtFodler, TradingPlatform tradingPlatform = TradingPlatform.Mt4Terminal)
+        /// <param name="mtFolder"> mt data folder; can be created with <see cref="Terminal"/>.GetMtDataFolderPath	</param>
+        public ChartsWorker(string mtFolder, TradingPlatform tradingPlatform = TradingPlatform.Mt4Terminal)
         {
-            _mtFolder = mtFodler;
+            _mtFolder = mtFolder;
             this.platform = tradingPlatform;
         }
 
@@ -110,10 +110,10 @@ namespace NorraLio.Lib
 
             // RemoveChart edits Charts, so the loop works over a copy to avoid changing the list
             // it enumerates.
-            var temp = new Chart[Charts.Count];
-            Charts.CopyTo(temp);
+            var chartsCopy = new Chart[Charts.Count];
+            Charts.CopyTo(chartsCopy);
 
-            foreach (var chart in temp)
+            foreach (var chart in chartsCopy)
                 result = result && RemoveChart(chart);
 
             return result;
@@ -176,12 +176,10 @@ namespace NorraLio.Lib
 
             // The path is built from the MT4 profile even when this worker was created for another
             // platform.
-            Chart newChart = new Chart(Path.Combine(Terminal.GetLastProfilePath(_mtFolder, TradingPlatform.Mt4Terminal), fileName))
+            return new Chart(Path.Combine(Terminal.GetLastProfilePath(_mtFolder, TradingPlatform.Mt4Terminal), fileName))
             {
                 Symbol = Terminal.GetSymbolFromDefaultChart(_mtFolder)
             };
-            
-            return newChart;
         }
 
         /// <summary> Refreshes the list of charts from charts folder	</summary>
@@ -224,7 +222,7 @@ namespace NorraLio.Lib
         }
 
         /// <summary> Returns the first chart that contains expert with name equals <paramref name="expertName"/> and correct chart name. e.g. "chart01.chr 	</summary>
-        public Chart GetChartWitCorrectNameByExpertName(string expertName)
+        public Chart GetChartWithCorrectNameByExpertName(string expertName)
         {
             Refresh();
             if (_charts != null)
@@ -286,8 +284,8 @@ namespace NorraLio.Lib
             Chart chart = GetChart(chartName);
             if (chart != null)
             {
-                Expert e = chart.Expert;
-                if (e != null && e.Name == expert.Name)
+                Expert chartExpert = chart.Expert;
+                if (chartExpert != null && chartExpert.Name == expert.Name)
                 {
                     return true;
                 }
@@ -348,7 +346,7 @@ namespace NorraLio.Lib
         {
             if (expert == null)
                 return false;
-            return GetChartWitCorrectNameByExpertName(expert.Name) != null;
+            return GetChartWithCorrectNameByExpertName(expert.Name) != null;
         }
 
         /// <summary> Returns the name of possible new chart, e.r: "chart01", "chart02" </summary>
@@ -381,20 +379,20 @@ namespace NorraLio.Lib
         /// Writes the expert block into the first chart file in the last MT5 profile that has no
         /// expert yet; returns true only when a file was changed.
         /// </summary>
-        public static bool InstallExpertMT5(string terminalDataFolderPath, string fc2_expertName)
+        public static bool InstallExpertMT5(string terminalDataFolderPath, string expertName)
         {
             string directoryPath = Terminal.GetLastProfileMt5Path(terminalDataFolderPath);
             string[] filesArray = Directory.GetFiles(directoryPath, "*.chr", SearchOption.TopDirectoryOnly);
             // Expert block for an .ex5 file, for example "name=X" and "path=Experts\X.ex5", one
             // entry per line.
-            string expert = string.Format("<expert>{0}name={1}{0}path=Experts\\{1}.ex5{0}expertmode=5{0}<inputs>{0}</inputs>{0}</expert>{0}", Environment.NewLine, fc2_expertName);
+            string expertBlock = string.Format("<expert>{0}name={1}{0}path=Experts\\{1}.ex5{0}expertmode=5{0}<inputs>{0}</inputs>{0}</expert>{0}", Environment.NewLine, expertName);
 
             if (filesArray.Length == 0)
                 return false;
 
-            for (int chrFile = 0; chrFile < filesArray.Length; chrFile++)
+            for (int fileIndex = 0; fileIndex < filesArray.Length; fileIndex++)
             {
-                string file = filesArray[chrFile];
+                string file = filesArray[fileIndex];
                 bool fileContainsExpert = false;
 
                 using (var reader = new StreamReader(file))
@@ -419,7 +417,7 @@ namespace NorraLio.Lib
                         // several windows gets it once.
                         if (allLines[i].Trim() == "<window>" && !fileContainsExpert)
                         {
-                            sb.AppendLine(expert);
+                            sb.AppendLine(expertBlock);
                             fileContainsExpert = true;
                         }
 
@@ -430,9 +428,7 @@ namespace NorraLio.Lib
                         else
                             sb.AppendLine(allLines[i]);
                     }
-                    string text = sb.ToString();
-
-                    System.IO.File.WriteAllText(file, text);
+                    System.IO.File.WriteAllText(file, sb.ToString());
                     // Stops after the first file it changes; later files stay untouched.
                     return true;
                 }

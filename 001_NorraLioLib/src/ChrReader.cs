@@ -34,9 +34,9 @@ namespace NorraLio.Lib
         {
             var result = new Hashtable();
             var paramsRegex = new Regex("^(?<ParamKey>.+?)=(?<ParamValue>.*?)\\r*$", RegexOptions.Multiline);
-            for (var matches = paramsRegex.Match(content); matches.Success; matches = matches.NextMatch())
+            for (var match = paramsRegex.Match(content); match.Success; match = match.NextMatch())
             {
-                result[matches.Groups["ParamKey"].Value] = matches.Groups["ParamValue"].Value;
+                result[match.Groups["ParamKey"].Value] = match.Groups["ParamValue"].Value;
             }
             return result;
         }
@@ -48,12 +48,12 @@ namespace NorraLio.Lib
         private Hashtable GetExpertInputs(string tag, ref string source)
         {
             var regex = string.Format(@"<({0})>(?<Content>.+?)</\1>", tag);
-            var matcheCollection = Regex.Matches(source, regex, RegexOptions.Singleline);
-            if (matcheCollection.Count == 0)
+            var matches = Regex.Matches(source, regex, RegexOptions.Singleline);
+            if (matches.Count == 0)
             {
                 return new Hashtable();
             }
-            var match = matcheCollection[0];
+            var match = matches[0];
             string content = match.Groups["Content"].Value;
             string processedTag = match.Groups[0].Value;
             Hashtable result = FillHashtable(content);
@@ -69,8 +69,8 @@ namespace NorraLio.Lib
         private void ProcessTag(string tag, object parent, ref string source)
         {
             var regex = string.Format(@"<({0})>(?<Content>.+?)</\1>", tag);
-            var matcheCollection = Regex.Matches(source, regex, RegexOptions.Singleline);
-            foreach (Match match in matcheCollection)
+            var matches = Regex.Matches(source, regex, RegexOptions.Singleline);
+            foreach (Match match in matches)
             {
                 string content = match.Groups["Content"].Value;
                 string processedTag = match.Groups[0].Value;
@@ -106,8 +106,7 @@ namespace NorraLio.Lib
                     case "expert":
                         var inputs = GetExpertInputs("inputs", ref content);
                         var parameters = FillHashtable(content);
-                        Expert expert = Expert.GetSpecificExpert(parameters, inputs);
-                        chart.Expert = expert;
+                        chart.Expert = Expert.GetSpecificExpert(parameters, inputs);
                         RemoveProcessedTag(ref source, processedTag);
                         break;
                 }
@@ -124,14 +123,14 @@ namespace NorraLio.Lib
         /// </summary>
         public void Read()
         {
-            string file;
+            string content;
 
             using (var localReader = new StreamReader(stream))
             {
-                file = localReader.ReadToEnd();
+                content = localReader.ReadToEnd();
             }
             // will process all file, and fill out chart, windows, indicators, objects and expert
-            ProcessTag("chart", null, ref file);
+            ProcessTag("chart", null, ref content);
         }
 
         public Chart GetChart()

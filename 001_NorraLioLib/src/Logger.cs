@@ -23,8 +23,8 @@ namespace NorraLio.Lib
         {
             // Copying the delegate first means a handler removed between the check and the call
             // cannot cause a null invocation.
-            LogMessageDelegate d = OnLog;
-            if (d != null) d(message, msgType);
+            LogMessageDelegate handler = OnLog;
+            if (handler != null) handler(message, msgType);
         }
 
         private readonly string _logFilePath;

@@ -85,5 +85,5 @@ namespace NorraLio.Lib
 
 namespace NorraLio.Lib.Delegates
 {
-    public delegate void ReportDelegate(string s, DisplayMessageType displayMessageType);
+    public delegate void ReportDelegate(string message, DisplayMessageType displayMessageType);
 }

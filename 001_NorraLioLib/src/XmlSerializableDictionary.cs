@@ -66,8 +66,7 @@ public class XmlSerializableDictionary<TKey, TValue>
             writer.WriteEndElement();
 
             writer.WriteStartElement("value");
-            TValue value = this[key];
-            valueSerializer.Serialize(writer, value);
+            valueSerializer.Serialize(writer, this[key]);
             writer.WriteEndElement();
 
             writer.WriteEndElement();
