@@ -15,7 +15,7 @@ namespace NorraLio.Lib.Localizator
     {
         #region Fields
 
-        private static int _countOfSendedMessages = 0;
+        private static int _countOfSentMessages = 0;
 
         #endregion
 
@@ -24,7 +24,7 @@ namespace NorraLio.Lib.Localizator
         private static Localizator _instance;
         private Dictionary<string, int> _languageDictionary;
         protected Dictionary<int, string> expressionsStringsDictionary;
-        public Dictionary<int, string> expresionsDictionary;
+        public Dictionary<int, string> expressionsDictionary;
 
         private string _languageFilePath;
 
@@ -43,7 +43,7 @@ namespace NorraLio.Lib.Localizator
 
         /// <summary>
         /// Returns the translation for an id in the current language, or defaultPhrase when the id
-        /// is absent, the id is not a boxed int, or loading failed outside the debugger.
+        /// is absent, the id is not a boxed int or int-based enum, or loading failed outside the debugger.
         /// </summary>
         public string GetPhrase(object phraseID, string defaultPhrase = "Localization error: Cannot find phraseID")
         {
@@ -51,18 +51,17 @@ namespace NorraLio.Lib.Localizator
             // under the debugger lookup still runs so missing ids stay visible.
             if (InitializationFailed && !IsDebugMode)
             {
-                _countOfSendedMessages++;
+                _countOfSentMessages++;
                 return defaultPhrase;
             }
 
             try
             {
-                // The cast throws for any id not boxed as int (an enum or long, for instance),
-                // which the catch turns into the default phrase.
-                if (ExpresionsDictionary.ContainsKey((int)phraseID))
+                // The cast throws for any id not boxed as an int or an int-based enum (a long, for
+                // instance), which the catch turns into the default phrase.
+                if (ExpressionsDictionary.ContainsKey((int)phraseID))
                 {
-                    var expression = ExpresionsDictionary[(int)phraseID];
-                    return expression;
+                    return ExpressionsDictionary[(int)phraseID];
                 }
             }
             catch (Exception)
@@ -78,7 +77,7 @@ namespace NorraLio.Lib.Localizator
             try
             {
                 // Caps reporting: once the counter passes three no more requests are sent.
-                if (_countOfSendedMessages > 3)
+                if (_countOfSentMessages > 3)
                     return;
 
                 var path = string.Format("http://localhost:63640/LocalizationErrorReport?phraseId={0}&appVer={1}&Lang={2}", phraseID, productVersion, Thread.CurrentThread.CurrentUICulture.EnglishName);
@@ -88,7 +87,7 @@ namespace NorraLio.Lib.Localizator
 
                 // Phrase id -10 sets the counter to 4, which stops any further reports.
                 if (phraseID == -10)
-                    _countOfSendedMessages = 4;
+                    _countOfSentMessages = 4;
             }
             catch (Exception)
             {
@@ -141,9 +140,9 @@ namespace NorraLio.Lib.Localizator
 
         public static bool InitializationFailed { get; set; }
 
-        public Dictionary<int, string> ExpresionsDictionary
+        public Dictionary<int, string> ExpressionsDictionary
         {
-            get { return expresionsDictionary ?? (expresionsDictionary = new Dictionary<int, string>()); }
+            get { return expressionsDictionary ?? (expressionsDictionary = new Dictionary<int, string>()); }
         }
 
         public int LanguageID { get; set; }
@@ -182,16 +181,16 @@ namespace NorraLio.Lib.Localizator
         {
             // Each phrase line is parsed again on every language change; the active dictionary is
             // rebuilt from scratch.
-            ExpresionsDictionary.Clear();
+            ExpressionsDictionary.Clear();
             LanguageID = _languageID = languageID;
 
             foreach (var item in expressionsStringsDictionary)
             {
-                var parseirovaniePromyshlennogoRazliva = new Parse();
-                parseirovaniePromyshlennogoRazliva.Init(item.Value, languageID);
+                var parser = new Parse();
+                parser.Init(item.Value, languageID);
                 // An empty translation falls back to language 0; a phrase lacking that language id
                 // entirely throws KeyNotFoundException out of ChangeLanguage.
-                ExpresionsDictionary.Add(item.Key, parseirovaniePromyshlennogoRazliva.ExpressionsDictionary[languageID] != "" ? parseirovaniePromyshlennogoRazliva.ExpressionsDictionary[languageID] : parseirovaniePromyshlennogoRazliva.ExpressionsDictionary[0]);
+                ExpressionsDictionary.Add(item.Key, parser.ExpressionsDictionary[languageID] != "" ? parser.ExpressionsDictionary[languageID] : parser.ExpressionsDictionary[0]);
             }
 
             // Must run after the dictionary is filled, since it rewrites every entry in place.
@@ -207,7 +206,7 @@ namespace NorraLio.Lib.Localizator
             var temp = new Dictionary<int, string>();
             // Values cannot be assigned while enumerating the same dictionary, so new values go
             // into a copy first.
-            foreach (var item in ExpresionsDictionary)
+            foreach (var item in ExpressionsDictionary)
             {
                 temp[item.Key] = item.Value.Replace("#13", "\r\n");
             }
@@ -217,7 +216,7 @@ namespace NorraLio.Lib.Localizator
             //do that same here and put back together
             foreach (var item in temp)
             {
-                ExpresionsDictionary[item.Key] = item.Value;
+                ExpressionsDictionary[item.Key] = item.Value;
             }
         }
 
@@ -235,12 +234,12 @@ namespace NorraLio.Lib.Localizator
                     var text = reader.ReadToEnd();
                     // The greedy pattern runs from the first opening tag to the last closing tag
                     // with the same name in the file.
-                    var r = string.Format("(?<=<{0}>).*(?=</{0}>)", tagName);
-                    var m = Regex.Match(text, r, RegexOptions.Singleline);
+                    var pattern = string.Format("(?<=<{0}>).*(?=</{0}>)", tagName);
+                    var match = Regex.Match(text, pattern, RegexOptions.Singleline);
                     string resultStr = string.Empty;
-                    if (m.Success)
+                    if (match.Success)
                     {
-                        resultStr = m.Value;
+                        resultStr = match.Value;
                     }
                     return resultStr;
                 }
@@ -317,7 +316,7 @@ namespace NorraLio.Lib.Localizator
 
         private static string DeleteSpaceInBeginOfLine(string stringOfExpressions)
         {
-            var returntString = stringOfExpressions;
+            var result = stringOfExpressions;
             if (stringOfExpressions.StartsWith(" "))
             {
                 int count = 0;
@@ -330,9 +329,9 @@ namespace NorraLio.Lib.Localizator
                         break;
                     }
                 }
-                returntString = stringOfExpressions.Remove(0, count);
+                result = stringOfExpressions.Remove(0, count);
             }
-            return returntString;
+            return result;
         }
 
         /// <summary>
@@ -349,8 +348,7 @@ namespace NorraLio.Lib.Localizator
             tempList.AddRange(tempArray);
             // Only fully empty lines are dropped; whitespace-only lines stay and fail when parsed.
             tempList.RemoveAll(expression => expression == "");
-            tempArray = tempList.ToArray();
-            return tempArray;
+            return tempList.ToArray();
         }
 
         #endregion
@@ -454,8 +452,8 @@ namespace NorraLio.Lib.Localizator
             {
                 //78 790 "Вам необходимо {0} пополнить свой счет" 1 0
                 //78 790 "Вам необходимо {0} пополнить свой счет" 1
-                var patternHed = string.Format("{0}\\s\\d*(.*)(?=\"\\s({1}\\s[0-1]))", phraseId, newLanguageId);
-                var head = Regex.Match(line, patternHed).Value;
+                var patternHead = string.Format("{0}\\s\\d*(.*)(?=\"\\s({1}\\s[0-1]))", phraseId, newLanguageId);
+                var head = Regex.Match(line, patternHead).Value;
 
                 if (!string.IsNullOrEmpty(head))
                 {
@@ -470,7 +468,6 @@ namespace NorraLio.Lib.Localizator
                             if (pos > -1)
                             {
                                 pos = pos + head.Length;
-                                var tr = translate;
                                 if (!fromOtherLngFile)
                                 {
                                     throw new NotImplementedException();
@@ -478,7 +475,7 @@ namespace NorraLio.Lib.Localizator
 
                                 // The text goes just after the head, i.e. before the closing quote
                                 // of that language's entry.
-                                var newText = text.Insert(pos, tr);
+                                var newText = text.Insert(pos, translate);
                                 File.WriteAllText(_languageFilePath, newText);
                             }
                         }
@@ -505,8 +502,8 @@ namespace NorraLio.Lib.Localizator
 
                 // This head ends right before the flag digit, so the insert below lands on the
                 // flag.
-                var patternHed = string.Format("{0}\\s\\d*(.*)(?=\"\\s({1}\\s[0-1]))\"\\s\\d*\\s(?=\\d*)", phraseId, newLanguageId);
-                var head = Regex.Match(line, patternHed).Value;
+                var patternHead = string.Format("{0}\\s\\d*(.*)(?=\"\\s({1}\\s[0-1]))\"\\s\\d*\\s(?=\\d*)", phraseId, newLanguageId);
+                var head = Regex.Match(line, patternHead).Value;
 
                 if (!string.IsNullOrEmpty(head))
                 {

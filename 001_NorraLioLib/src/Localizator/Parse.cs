@@ -25,12 +25,12 @@ namespace NorraLio.Lib.Localizator
         /// </summary>
         /// <param name="sourceString">Входная строка</param>
         /// <param name="languageID">Язык</param>
-        /// <param name="Delimiter">Разделитель для входной строки</param>
-        public void Init(string sourceString, int languageID, char Delimiter = '"')
+        /// <param name="delimiter">Разделитель для входной строки</param>
+        public void Init(string sourceString, int languageID, char delimiter = '"')
         {
             // Splitting on quotes puts texts at odd indexes and the "lang flag" part after each at
             // the next index.
-            string[] array = sourceString.Split(Delimiter);
+            string[] array = sourceString.Split(delimiter);
 
             for (int i = 1; i < array.Length; i += 2)
             {
@@ -42,13 +42,13 @@ namespace NorraLio.Lib.Localizator
                 }
 
                 // Takes the first token between white space; e.g. " 1 0" gives 1.
-                int language_id =
+                int textLanguageID =
                     int.Parse(array[i + 1].Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[0], NumberStyles.AllowTrailingWhite |
                               NumberStyles.AllowLeadingWhite | NumberStyles.AllowLeadingSign,
                               new CultureInfo("EN-us"));
                 // Underscores stand for literal quotes inside a text, since the quote is the
                 // delimiter; a repeated language id throws.
-                ExpressionsDictionary.Add(language_id, array[i].Replace("_", "\""));
+                ExpressionsDictionary.Add(textLanguageID, array[i].Replace("_", "\""));
             }
         }
     }
