@@ -51,8 +51,7 @@ namespace NorraLio.Lib.Experts
 
         public string LotMultiplier
         {
-            // String inputs are read back as stored and cast to string, so a non-string value put
-            // into Inputs under this key makes the cast throw.
+            // GetParamValue returns the stored value as invariant text, whatever its type.
             get { return (string)Utils.GetParamValue(Inputs, "LotMultiplier"); }
             set { Inputs["LotMultiplier"] = value; }
         }

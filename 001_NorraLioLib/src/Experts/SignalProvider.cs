@@ -22,9 +22,7 @@ namespace NorraLio.Lib.Experts
         {
             set 
             {
-                // The flag is stored as a short, 1 or 0, while the getter casts the stored value
-                // to string, so reading after setting depends on how GetParamValue returns a
-                // non-string value.
+                // The flag is stored as a short, 1 or 0, which GetParamValue returns as text.
                 Inputs["AdvancedLogging"] = Convert.ToInt16(value);
             }
             get 

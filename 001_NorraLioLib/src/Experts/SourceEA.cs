@@ -29,8 +29,7 @@ namespace NorraLio.Lib.Experts
         public bool AdvancedLogging
         {
             get { return Utils.StringToBoolean((string)Utils.GetParamValue(Inputs, "AdvancedLogging"), false); }
-            // Stored as 0 or 1; the getter casts to string, so reading right after this setter
-            // fails on the Int16.
+            // Stored as 0 or 1; GetParamValue returns it as text, so the getter reads it back.
             set { Inputs["AdvancedLogging"] = Convert.ToInt16(value); }
         }
 

@@ -15,8 +15,8 @@ namespace NorraLio.Lib.UserControls
 
 		public NumericTextbox()
 		{
-			KeyPress += tbNumber_KeyPress;
-			TextChanged += tbNumber_TextChanged;
+			KeyPress += NumericTextbox_KeyPress;
+			TextChanged += NumericTextbox_TextChanged;
 		}
 
 		public int DigitCount
@@ -25,14 +25,13 @@ namespace NorraLio.Lib.UserControls
 			set { _digitCount = value; }
 		}
 
-		private bool ContainsDelimeter(string text)
+		private bool ContainsDelimiter(string text)
 		{
 			return text.IndexOf('.') != -1 || text.IndexOf(',') != -1;
 		}
 		private int DelimiterIndex(string text)
 		{
-			int result = -1;
-			result = text.IndexOf('.');
+			int result = text.IndexOf('.');
 			if (result == -1)
 				result = text.IndexOf(',');
 			return result;
@@ -95,7 +94,7 @@ namespace NorraLio.Lib.UserControls
 
 		#region Event Handlers
 
-		private void tbNumber_KeyPress(object sender, KeyPressEventArgs e)
+		private void NumericTextbox_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			// A blocked key never lands, so the text and its color stay as they are.
 			if (!char.IsControl(e.KeyChar)
@@ -136,7 +135,7 @@ namespace NorraLio.Lib.UserControls
 					// A digit typed after the separator when DigitCount decimals already exist is
 					// flagged, e.g. "1.25" with DigitCount 2.
 					if (char.IsDigit(e.KeyChar)
-						&& ContainsDelimeter(targetText)
+						&& ContainsDelimiter(targetText)
 						&& targetIndex > DelimiterIndex(targetText)
 						&& targetText.Length - DelimiterIndex(targetText) > DigitCount)
 					{
@@ -155,7 +154,7 @@ namespace NorraLio.Lib.UserControls
 		{
 			BackColor = Color.MistyRose;
 		}
-		private void tbNumber_TextChanged(object sender, EventArgs e)
+		private void NumericTextbox_TextChanged(object sender, EventArgs e)
 		{
 			// Empty text counts as fine for coloring, though IsValid still depends on parsing it.
 			if (Text.Length > 0 && (!CanParseNumber() ||

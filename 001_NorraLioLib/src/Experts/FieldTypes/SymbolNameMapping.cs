@@ -87,17 +87,17 @@ namespace NorraLio.Lib.Experts.FieldTypes
             for (int i = 0; i < Count; i++)
             {
                 SymbolNameMapping outerList = this[i];
-                foreach (string innerVarible in outerList)
+                foreach (string symbolName in outerList)
                 {
                     // Only later groups are searched, so each pair of groups is compared once.
                     for (int j = i + 1; j < Count; j++)
                     {
                         SymbolNameMapping anotherList = this[j];
-                        if (anotherList.ContainsValue(innerVarible))
+                        if (anotherList.ContainsValue(symbolName))
                         {
                             errorDetails = Localizator.Localizator.Instance.GetPhrase((int)SymbolNameMappingPhrases.SymbolNameMappingIsNotValid, "Symbol name's mapping is not valid")
                                 + " " + Localizator.Localizator.Instance.GetPhrase((int)SymbolNameMappingPhrases.Symbol, "Name")
-                                + " \"" + innerVarible + "\" " + Localizator.Localizator.Instance.GetPhrase((int)SymbolNameMappingPhrases.SymbolNameIsLocatedInTwoListsOrMore, "is present in 2 or more lists, please leave this value in one list only.");
+                                + " \"" + symbolName + "\" " + Localizator.Localizator.Instance.GetPhrase((int)SymbolNameMappingPhrases.SymbolNameIsLocatedInTwoListsOrMore, "is present in 2 or more lists, please leave this value in one list only.");
                             return false;
                         }
                     }
@@ -196,7 +196,7 @@ namespace NorraLio.Lib.Experts.FieldTypes
         /// </summary>
         public bool IsValid(out string errorDetails)
         {
-            int countOfMeaningfullElements = 0;
+            int countOfMeaningfulElements = 0;
 
             for (int i = 0; i < Count; i++)
             {
@@ -206,7 +206,7 @@ namespace NorraLio.Lib.Experts.FieldTypes
                 // empty string.
                 if (item != string.Empty)
                 {
-                    countOfMeaningfullElements++;
+                    countOfMeaningfulElements++;
 
                     for (int j = i + 1; j < Count; j++)
                     {
@@ -226,7 +226,7 @@ namespace NorraLio.Lib.Experts.FieldTypes
                 }
             }
 
-            if (countOfMeaningfullElements <= 1)
+            if (countOfMeaningfulElements <= 1)
             {
                 errorDetails = Localizator.Localizator.Instance.GetPhrase((int)SymbolNameMappingPhrases.SymbolNameAliasesAreNotValid, "Symbol name's aliases are not valid.") + " " + Localizator.Localizator.Instance.GetPhrase((int)SymbolNameMappingPhrases.ThereShouldBeAtLeastTwoAliases, "There should be at least two aliases. Please add more symbol name's aliases.");
                 return false;

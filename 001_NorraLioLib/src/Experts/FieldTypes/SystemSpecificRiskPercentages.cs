@@ -15,32 +15,32 @@ namespace NorraLio.Lib.Experts.FieldTypes
         /// match wins, and an unknown name throws IndexOutOfRangeException instead of returning
         /// null.
         /// </summary>
-        public TradingSystemInfo this[string index]
+        public TradingSystemInfo this[string systemName]
         {
             get
             {
                 foreach (TradingSystemInfo info in this)
                 {
-                    if (info.SystemName == index)
+                    if (info.SystemName == systemName)
                     {
                         return info;
                     }
                 }
                 
                 // not found
-                throw new IndexOutOfRangeException(string.Format( "do not know such system - {0}",index));
+                throw new IndexOutOfRangeException(string.Format( "do not know such system - {0}",systemName));
             }
         }
         
         private const char systemSeparator = ';';// str like "sys1:1;sys3:0.5"
         private const char separatorBetweenNameAndValue = ':';
         
-        public static SystemSpecificRiskPercentages Parse(string getParamValue)
+        public static SystemSpecificRiskPercentages Parse(string text)
         {
             SystemSpecificRiskPercentages result = new SystemSpecificRiskPercentages();
             
             // Empty entries are skipped, so an empty input or a trailing ';' adds no system.
-            string[] systems = getParamValue.Split(new[] { systemSeparator }, StringSplitOptions.RemoveEmptyEntries);
+            string[] systems = text.Split(new[] { systemSeparator }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string system in systems)
             {
                 string[] nameAndValue = system.Split(separatorBetweenNameAndValue);
