@@ -33,9 +33,9 @@ namespace NorraLio.Lib
         {
             _hashesFilePath = hashesFilePath;
             _resultsHashId = resultHashId;
-            foreach (string foldersAndFile in foldersAndFiles)
+            foreach (string folderOrFile in foldersAndFiles)
             {
-                FoldersAndFilesToCheck.Add(foldersAndFile);
+                FoldersAndFilesToCheck.Add(folderOrFile);
             }
             // Load returns null when the hashes file is missing, and Check replaces that null with
             // an empty dictionary before use.
@@ -46,13 +46,11 @@ namespace NorraLio.Lib
         {
             if (File.Exists(_hashesFilePath))
             {
-                XmlSerializableDictionary<string, string> obj;
                 using (StreamReader reader = new StreamReader(_hashesFilePath))
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XmlSerializableDictionary<string, string>));
-                    obj = (XmlSerializableDictionary<string, string>)serializer.Deserialize(reader.BaseStream);
+                    return (XmlSerializableDictionary<string, string>)serializer.Deserialize(reader.BaseStream);
                 }
-                return obj;
             }
             else return null;
         }

@@ -126,8 +126,7 @@ namespace NorraLio.Lib
             double ask = Double.Parse(infoArray[2], CultureInfo.InvariantCulture);
             int digits = (int) Double.Parse(infoArray[3], CultureInfo.InvariantCulture);
             double lotSize = Double.Parse(infoArray[4], CultureInfo.InvariantCulture);
-            var symbolInfo = new SymbolInfo(name, bid, ask, digits, lotSize);
-            return symbolInfo;
+            return new SymbolInfo(name, bid, ask, digits, lotSize);
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace NorraLio.Lib
     /// </summary>
     public class Mt5Installer : IMtInstaller
     {
-        private string _mtFolder = null;
+        private string _mtFolderInRoaming = null;
         public Mt5Installer()
         {
         }
@@ -34,11 +34,11 @@ namespace NorraLio.Lib
             {
                 // The cache is filled only on a non-empty result, so a failed Roaming lookup is
                 // retried on each access.
-                if (string.IsNullOrEmpty(_mtFolder))
+                if (string.IsNullOrEmpty(_mtFolderInRoaming))
                 {
-                    _mtFolder = Terminal.GetTerminalPathInRoamingFolder(MtFolder);
+                    _mtFolderInRoaming = Terminal.GetTerminalPathInRoamingFolder(MtFolder);
                 }
-                return _mtFolder;
+                return _mtFolderInRoaming;
             }
         }
         private string Mq5FolderInRoaming

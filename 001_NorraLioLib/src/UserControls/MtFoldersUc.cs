@@ -39,7 +39,7 @@ namespace NorraLio.Lib.UserControls
 
         private delegate string GetcbMtFoldersTextCallback();
 
-        private delegate void SetbtnOpenFolderSetBoundsCallback(int x, int y, int width, int height);
+        private delegate void SetBtnOpenFolderBoundsCallback(int x, int y, int width, int height);
 
         public delegate void MtFolderValidChangedDelegate(bool isMtFolderValid);
         public event MtFolderValidChangedDelegate MtFolderValidChanged;
@@ -50,8 +50,8 @@ namespace NorraLio.Lib.UserControls
         /// <param name="isMtFolderValid"></param>
         public void InvokeMtFolderValidChanged(bool isMtFolderValid)
         {
-            MtFolderValidChangedDelegate d = MtFolderValidChanged;
-            if (d != null) { d(isMtFolderValid); }
+            MtFolderValidChangedDelegate handler = MtFolderValidChanged;
+            if (handler != null) { handler(isMtFolderValid); }
         }
 
 
@@ -123,7 +123,7 @@ namespace NorraLio.Lib.UserControls
             this.cbMtFolders.Name = "cbMtFolders";
             this.cbMtFolders.Size = new System.Drawing.Size(349, 21);
             this.cbMtFolders.TabIndex = 22;
-            this.cbMtFolders.SelectedIndexChanged += new System.EventHandler(this.ComboBox1SelectedIndexChanged);
+            this.cbMtFolders.SelectedIndexChanged += new System.EventHandler(this.CbMtFoldersSelectedIndexChanged);
             this.cbMtFolders.SelectedValueChanged += new System.EventHandler(this.CbMtFoldersSelectedValueChanged);
             this.cbMtFolders.TextChanged += new System.EventHandler(this.CbMtFoldersTextChanged);
             // 
@@ -161,7 +161,7 @@ namespace NorraLio.Lib.UserControls
         /// </summary>
         private class MtPathInfo : IEquatable<MtPathInfo>, IComparable<MtPathInfo>
         {
-            private string FodlerName
+            private string FolderName
             {
                 get
                 {
@@ -198,7 +198,7 @@ namespace NorraLio.Lib.UserControls
 
             public override string ToString()
             {
-                return string.Format("{0}       ({1})", FodlerName, MtFolderPath);
+                return string.Format("{0}       ({1})", FolderName, MtFolderPath);
             }
         }
 
@@ -231,8 +231,8 @@ namespace NorraLio.Lib.UserControls
             {
                 if (driveInfo.DriveType == DriveType.Fixed)
                 {
-                    var rootPathExceeded = ntFormatString.Remove(0, Utils.CustomIndexOf(ntFormatString, @"\", 3) + 1);
-                    var fullTerminalPath = Path.Combine(driveInfo.ToString(), rootPathExceeded);
+                    var pathAfterRoot = ntFormatString.Remove(0, Utils.CustomIndexOf(ntFormatString, @"\", 3) + 1);
+                    var fullTerminalPath = Path.Combine(driveInfo.ToString(), pathAfterRoot);
 
                     if (File.Exists(fullTerminalPath))
                         return fullTerminalPath;
@@ -277,14 +277,14 @@ namespace NorraLio.Lib.UserControls
                         // terminal.exe check then skips.
                         const string mtRegPatt = @"(?<=\|)(\\[^,]*)(?=%b)";
 
-                        var itemval = Regex.Match(str, mtRegPatt).Value;
+                        var ntPath = Regex.Match(str, mtRegPatt).Value;
 
                         // The match is ordinal, so a differently cased file name is not
                         // recognized.
-                        if (itemval.IndexOf(@"terminal.exe", StringComparison.Ordinal) == -1)
+                        if (ntPath.IndexOf(@"terminal.exe", StringComparison.Ordinal) == -1)
                             continue;
 
-                        var humanPath = GetHumanPath(itemval);
+                        var humanPath = GetHumanPath(ntPath);
 
                         if (string.IsNullOrEmpty(humanPath))
                             continue;
@@ -554,14 +554,14 @@ namespace NorraLio.Lib.UserControls
         private TableLayoutPanel tableLayoutPanel1;
 
 
-        private void SetbtnOpenFolderSetBounds(int x, int y, int width, int height)
+        private void SetBtnOpenFolderBounds(int x, int y, int width, int height)
         {
             if (cbMtFolders.InvokeRequired)
             {
-                SetbtnOpenFolderSetBoundsCallback setbtnOpenFolderSetBoundsCallback = SetbtnOpenFolderSetBounds;
+                SetBtnOpenFolderBoundsCallback setBtnOpenFolderBoundsCallback = SetBtnOpenFolderBounds;
                 try
                 {
-                    Invoke(setbtnOpenFolderSetBoundsCallback, new object[] { x, y, width, height });
+                    Invoke(setBtnOpenFolderBoundsCallback, new object[] { x, y, width, height });
                 }
                 catch (Exception e)
                 {
@@ -575,7 +575,7 @@ namespace NorraLio.Lib.UserControls
         }
 
 
-        private void ComboBox1SelectedIndexChanged(object sender, EventArgs e)
+        private void CbMtFoldersSelectedIndexChanged(object sender, EventArgs e)
         {
 
             object selectedItem = cbMtFolders.SelectedItem;
@@ -589,7 +589,7 @@ namespace NorraLio.Lib.UserControls
                     // Leaves room for the browse button plus a 5-pixel gap. With a 349-pixel panel
                     // and a 24-pixel button, the box is 320 wide and the button sits at x 325.
                     SetcbMtFoldersWidth(panel1.Width - btnOpenFolder.Width - 5);
-                    SetbtnOpenFolderSetBounds(panel1.Width - btnOpenFolder.Width, 0, btnOpenFolder.Width, btnOpenFolder.Height);
+                    SetBtnOpenFolderBounds(panel1.Width - btnOpenFolder.Width, 0, btnOpenFolder.Width, btnOpenFolder.Height);
                     // The warning is shown right away because the Custom entry starts without a
                     // valid path.
                     SetlbInvalidFolderInfoVisible(true);
@@ -635,8 +635,7 @@ namespace NorraLio.Lib.UserControls
 
         private void CbMtFoldersSelectedValueChanged(object sender, EventArgs e)
         {
-            var mtFolderValid = IsMtFolderValid;
-            InvokeMtFolderValidChanged(mtFolderValid);
+            InvokeMtFolderValidChanged(IsMtFolderValid);
         }
 
         private MtFolderComboboxMode _currentMode;

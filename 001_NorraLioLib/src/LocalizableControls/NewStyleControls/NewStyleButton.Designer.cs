@@ -110,8 +110,8 @@ namespace NorraLio.Lib.LocalizableControls.NewStyleControls
         /// <summary>
         /// Override onPaint for change foreground color printing
         /// </summary>
-        /// <param name="value">Paintevent Args</param>
-        protected override void OnPaint(PaintEventArgs value)
+        /// <param name="pe">Paintevent Args</param>
+        protected override void OnPaint(PaintEventArgs pe)
         {
             if (this.Enabled)
             {
@@ -128,7 +128,7 @@ namespace NorraLio.Lib.LocalizableControls.NewStyleControls
                 }
             }
 
-            base.OnPaint(value);
+            base.OnPaint(pe);
         }
     }
 }

@@ -46,8 +46,8 @@ namespace NorraLio.Lib.LotManagement.LotManagers
                 var riskPercent = _riskPercent.Value;
                 // The money at risk, e.g. equity 10000 at 2% gives 200; the lot is that sum over
                 // the stop, so a stop of 50 gives 4 before rounding.
-                var dErrPerc = slaveEquity * (riskPercent / 100);
-                var result = dErrPerc / stopLoss;
+                var moneyAtRisk = slaveEquity * (riskPercent / 100);
+                var result = moneyAtRisk / stopLoss;
                 // The zero check repeats the guard above, so with the early return the -1 branch
                 // here is never reached.
                 return stopLoss != 0 ? RoundLot((float)result).ToString(Culture) : (-1).ToString(Culture);
