@@ -1,51 +1,134 @@
 namespace NorraLio.Lib.LocalizableControls.NewStyleControls
 {
+    using System;
+    using System.Drawing;
+    using System.Windows.Forms;
     using System.ComponentModel;
 
     /// <summary>
     /// NewStyleButton
     /// </summary>
-    public partial class NewStyleButton
+    public partial class NewStyleButton : MetroControls.MetroButton, ILocalizableControl
     {
-        /// <summary>
-        /// Variable storing components of the control
-        /// </summary>
-        private IContainer components = null;
+        private string defaultValue;
+        private int _localizeID = -1;
+        private Color normalColor = Color.Black;
+        private Color disabledColor = Color.DarkGray;
 
         /// <summary>
-        /// Release all used resources.
+        /// Initializes a new instance of the <see cref="NewStyleButton"/> class.
         /// </summary>
-        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
-        protected override void Dispose(bool disposing)
+        public NewStyleButton()
         {
-            // Managed components are released only when disposing is true; on the finalizer path
-            // they may already have been collected.
-            if (disposing && (this.components != null))
-            {
-                this.components.Dispose();
-            }
-
-            // Runs on both paths and after this class's cleanup, so the base button still releases
-            // its own resources.
-            base.Dispose(disposing);
+            this.InitializeComponent();
         }
 
         /// <summary>
-        /// Инициализация компонентов окна.
+        /// Localize ID mark
         /// </summary>
-        private void InitializeComponent()
+        public int LocalizeID
         {
-            this.SuspendLayout();
-            // 
-            // NewStyleButton
-            // 
-            this.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.BackgroundColorHover = System.Drawing.Color.WhiteSmoke;
-            this.BackgroundColorNormal = System.Drawing.Color.FromArgb(((int)(((byte)(235)))), ((int)(((byte)(235)))), ((int)(((byte)(235)))));
-            this.BackgroundColorPressed = System.Drawing.Color.FromArgb(((int)(((byte)(225)))), ((int)(((byte)(225)))), ((int)(((byte)(225)))));
-            this.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(215)))), ((int)(((byte)(215)))), ((int)(((byte)(215)))));
-            this.ForeColor = System.Drawing.Color.Black;
-            this.ResumeLayout(false);
+            get
+            {
+                return this._localizeID;
+            }
+
+            set
+            {
+                this._localizeID = value;
+                if (string.IsNullOrEmpty(this.DefaultValue))
+                    ControlLocalizer.SetLocalizableText(this, "");
+                else
+                {
+                    ControlLocalizer.SetLocalizableText(this, this.DefaultValue);
+                }
+            }
+        }
+
+        /// <summary>
+        /// It will not supported, only LocalizeID property will accept from localization
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        [Browsable(false)]
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        [Obsolete("Do not use Text property, use LocalizeID or BaseText instead")]
+        public override string Text
+        {
+            get
+            {
+                return base.Text;
+            }
+
+            set
+            {
+                ControlLocalizer.SetLocalizableText(this, value);
+            }
+        }
+
+        /// <summary>
+        /// Default value property, when localization LocalizeID not defined
+        /// </summary>
+        [Browsable(true)]
+        [EditorBrowsable(EditorBrowsableState.Always)]
+        [System.ComponentModel.DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
+        public string DefaultValue
+        {
+            get
+            {
+                return this.defaultValue;
+            }
+
+            set
+            {
+                this.defaultValue = value;
+                // RealDesignMode set text when DefaultValue property is written 
+                if (Utils.IsRealDesignMode)
+                {
+                    this.BaseText = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// property for make localizable
+        /// </summary>
+        [Browsable(false)]
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public string BaseText
+        {
+            get
+            {
+                return base.Text;
+            }
+
+            set
+            {
+                base.Text = value;
+            }
+        }
+
+        /// <summary>
+        /// Override onPaint for change foreground color printing
+        /// </summary>
+        /// <param name="pe">Paintevent Args</param>
+        protected override void OnPaint(PaintEventArgs pe)
+        {
+            if (this.Enabled)
+            {
+                if (this.ForeColor != this.normalColor)
+                {
+                    this.ForeColor = this.normalColor;
+                }
+            }
+            else
+            {
+                if (this.ForeColor != this.disabledColor)
+                {
+                    this.ForeColor = this.disabledColor;
+                }
+            }
+
+            base.OnPaint(pe);
         }
     }
 }

@@ -1,27 +1,42 @@
 namespace NorraLio.Lib.LocalizableControls.NewStyleControls
 {
     using System.Windows.Forms;
+    using System.ComponentModel;
 
     /// <summary>
-    ///    NewStyleGroupBox
+    /// NewStyleGroupBox
     /// </summary>
-    public partial class NewStyleGroupBox : LocalizableGroupBox
+    public partial class NewStyleGroupBox
     {
         /// <summary>
-        /// Initializes a new instance of the <see cref="NewStyleGroupBox"/> class.
+        /// Variable storing components of the control
         /// </summary>
-        public NewStyleGroupBox() : base()
+        private IContainer components = null;
+
+        /// <summary>
+        /// Release all used resources.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
         {
-            this.InitializeComponent();
+            // InitializeComponent always creates this container, but it is disposed only on an
+            // explicit Dispose call, never from the finalizer.
+            if (disposing && (this.components != null))
+            {
+                this.components.Dispose();
+            }
+
+            // Runs on both paths, after this class's cleanup, so the group box base class releases
+            // its own resources.
+            base.Dispose(disposing);
         }
 
         /// <summary>
-        /// Paints the group box
+        /// InitializeComponent.
         /// </summary>
-        /// <param name="pe">PaintEventArgs</param>
-        protected override void OnPaint(PaintEventArgs pe)
+        private void InitializeComponent()
         {
-            base.OnPaint(pe);
+            this.components = new System.ComponentModel.Container();
         }
     }
 }

@@ -1,42 +1,27 @@
 namespace NorraLio.Lib.LocalizableControls.NewStyleControls
 {
     using System.Windows.Forms;
-    using System.ComponentModel;
 
     /// <summary>
-    /// NewStyleGroupBox
+    ///    NewStyleGroupBox
     /// </summary>
-    public partial class NewStyleGroupBox
+    public partial class NewStyleGroupBox : LocalizableGroupBox
     {
         /// <summary>
-        /// Variable storing components of the control
+        /// Initializes a new instance of the <see cref="NewStyleGroupBox"/> class.
         /// </summary>
-        private IContainer components = null;
-
-        /// <summary>
-        /// Release all used resources.
-        /// </summary>
-        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
-        protected override void Dispose(bool disposing)
+        public NewStyleGroupBox() : base()
         {
-            // InitializeComponent always creates this container, but it is disposed only on an
-            // explicit Dispose call, never from the finalizer.
-            if (disposing && (this.components != null))
-            {
-                this.components.Dispose();
-            }
-
-            // Runs on both paths, after this class's cleanup, so the group box base class releases
-            // its own resources.
-            base.Dispose(disposing);
+            this.InitializeComponent();
         }
 
         /// <summary>
-        /// InitializeComponent.
+        /// Paints the group box
         /// </summary>
-        private void InitializeComponent()
+        /// <param name="pe">PaintEventArgs</param>
+        protected override void OnPaint(PaintEventArgs pe)
         {
-            this.components = new System.ComponentModel.Container();
+            base.OnPaint(pe);
         }
     }
 }

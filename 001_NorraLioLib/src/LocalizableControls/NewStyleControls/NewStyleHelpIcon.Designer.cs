@@ -1,110 +1,72 @@
-using NorraLio.Lib.Properties;
-
 namespace NorraLio.Lib.LocalizableControls.NewStyleControls
 {
     using System.ComponentModel;
-    using System.Windows.Forms;
 
     /// <summary>
-    /// NewStyleHelpIcon
+    /// NewStyleHelpIcon icon
     /// </summary>
-    public partial class NewStyleHelpIcon : UserControls.HelpIcon, ILocalizableControl
+    public partial class NewStyleHelpIcon
     {
-        private int _localizeID = -1;
+        /// <summary>
+        /// Variable storing components of the control
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="NewStyleHelpIcon"/> class.
+        /// Release all used resources.
         /// </summary>
-        public NewStyleHelpIcon()
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
         {
-            this.InitializeComponent();
+            // Managed components are released only on an explicit Dispose call; the null check
+            // covers a container that was never created.
+            if (disposing && (this.components != null))
+            {
+                this.components.Dispose();
+            }
+
+            // Runs on both paths, after this class's cleanup, so the HelpIcon base releases its
+            // own resources.
+            base.Dispose(disposing);
         }
 
         /// <summary>
-        /// Localize ID mark
+        /// Инициализация компонентов окна.
         /// </summary>
-        public int LocalizeID
+        private void InitializeComponent()
         {
-            get
-            {
-                return this._localizeID;
-            }
-
-            set
-            {
-                this._localizeID = value;
-                if (string.IsNullOrEmpty(this.DefaultValue))
-                    ControlLocalizer.SetLocalizableText(this, "");
-                else
-                    ControlLocalizer.SetLocalizableText(this, this.DefaultValue);
-            }
-        }
-
-        /// <summary>
-        /// TooltipMessage
-        /// </summary>
-        public override string TooltipMessage
-        {
-            get
-            {
-                return _toolTipMessage;
-            }
-            set
-            {
-                ControlLocalizer.SetLocalizableText(this, value);
-            }
-        }
-
-        /// <summary>
-        /// Default value property, when localization LocalizeID not defined
-        /// </summary>
-        [Browsable(true)]
-        [EditorBrowsable(EditorBrowsableState.Always)]
-        [System.ComponentModel.DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        public string DefaultValue
-        {
-            get
-            {
-                return this._toolTipMessage;
-            }
-
-            set
-            {
-                this._toolTipMessage = value;
-                // RealDesignMode set text when DefaultValue property is written 
-                if (Utils.IsRealDesignMode)
-                {
-                    this.BaseText = value;
-                }
-            }
-        }
-
-        /// <summary>
-        /// property for make localizable
-        /// </summary>
-        [Browsable(false)]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        public string BaseText
-        {
-            get
-            {
-                return this._toolTipMessage;
-            }
-
-            set
-            {
-                this._toolTipMessage = value;
-            }
-        }
-
-        /// <summary>
-        /// Mouse Enter handler.
-        /// </summary>
-        /// <param name="sender">The object which sent the event.</param>
-        /// <param name="e">An event attributes.</param>
-        private void PbHelpIcon_MouseEnter(object sender, System.EventArgs e)
-        {
-            this.Cursor = Cursors.Hand;
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(NewStyleHelpIcon));
+            ((System.ComponentModel.ISupportInitialize)(this.pbHelpIcon)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // pbHelpIcon
+            // 
+            this.pbHelpIcon.Image = ((System.Drawing.Image)(resources.GetObject("pbHelpIcon.Image")));
+            this.pbHelpIcon.InitialImage = ((System.Drawing.Image)(resources.GetObject("pbHelpIcon.InitialImage")));
+            this.pbHelpIcon.Location = new System.Drawing.Point(0, 0);
+            this.pbHelpIcon.Margin = new System.Windows.Forms.Padding(0);
+            this.pbHelpIcon.MinimumSize = new System.Drawing.Size(23, 23);
+            this.pbHelpIcon.Size = new System.Drawing.Size(23, 23);
+            this.pbHelpIcon.MouseEnter += new System.EventHandler(this.PbHelpIcon_MouseEnter);
+            // 
+            // button1
+            // 
+            this.button1.Image = global::NorraLio.Lib.Properties.Resources.pbHelpIconNoBorder_Image;
+            this.button1.Location = new System.Drawing.Point(0, 0);
+            this.button1.MinimumSize = new System.Drawing.Size(23, 23);
+            this.button1.Size = new System.Drawing.Size(23, 23);
+            // 
+            // NewStyleHelpIcon
+            // 
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.Margin = new System.Windows.Forms.Padding(0);
+            this.MaximumSize = new System.Drawing.Size(23, 23);
+            this.MinimumSize = new System.Drawing.Size(23, 23);
+            this.Name = "NewStyleHelpIcon";
+            this.Size = new System.Drawing.Size(23, 23);
+            ((System.ComponentModel.ISupportInitialize)(this.pbHelpIcon)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }
