@@ -24,10 +24,10 @@ namespace NorraLio.LicenseInstaller
         /// Used when a key was fetched from the server: it is shown in the key box before the user
         /// sees the form, or the error message appears instead.
         /// </summary>
-        public Main(RegKeyResponse RegKeyResponse)
+        public Main(RegKeyResponse regKeyResponse)
         {
             InitializeComponent();
-            ShowRegKey(RegKeyResponse);
+            ShowRegKey(regKeyResponse);
         } // Main
 
         private void OnMainLoad(object sender, EventArgs e)
@@ -200,7 +200,7 @@ namespace NorraLio.LicenseInstaller
             }
         }
 
-        private void OnBtnSendRequestClick(object s, EventArgs e)
+        private void OnBtnSendRequestClick(object sender, EventArgs e)
         {
             SendKeyRequest();
         }
@@ -211,10 +211,10 @@ namespace NorraLio.LicenseInstaller
                 return;
 
             string fromEmail = txtEmail.Text;
-            string from = txtName.Text;
+            string fromName = txtName.Text;
 
-            string requestBody = GetRequestBody(fromEmail, from);
-            string subject = String.Format("Key request from {0}", from);
+            string requestBody = GetRequestBody(fromEmail, fromName);
+            string subject = String.Format("Key request from {0}", fromName);
             string toEmail = LIGlobals.VendorEmail;
 
             // Set before sending so texts shown by the completion callbacks use the application's
@@ -308,11 +308,10 @@ namespace NorraLio.LicenseInstaller
 
             // Each value name under Instances is an install path; value data is ignored. A missing
             // product or Instances key leaves the list empty.
-            string[] keys = instances.GetValueNames();
-            for (int i = 0; i < keys.Length; i++)
+            string[] installPaths = instances.GetValueNames();
+            for (int i = 0; i < installPaths.Length; i++)
             {
-                string installPath = keys[i];
-                listBoxPaths.Items.Add(installPath);
+                listBoxPaths.Items.Add(installPaths[i]);
             }
             instances.Close();
         }

@@ -21,9 +21,9 @@ namespace NorraLio.LicenseInstaller
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(culture);
 
             // As the setup does: the language named like the UI culture, else the first one.
-            int number;
-            Localizator.Instance.LanguageDictionary.TryGetValue(Thread.CurrentThread.CurrentUICulture.EnglishName, out number);
-            Localizator.Instance.ChangeLanguage(number);
+            int languageID;
+            Localizator.Instance.LanguageDictionary.TryGetValue(Thread.CurrentThread.CurrentUICulture.EnglishName, out languageID);
+            Localizator.Instance.ChangeLanguage(languageID);
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
