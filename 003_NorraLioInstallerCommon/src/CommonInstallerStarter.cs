@@ -23,11 +23,11 @@ namespace NorraLio.Installer.Common
             // from other threads.
             Application.ThreadException += OnThreadException;
 
-            bool waitForExit = false;
+            bool applicationExiting = false;
 
             Application.ApplicationExit += delegate (object sender, EventArgs args)
             {
-                waitForExit = true;
+                applicationExiting = true;
             };
 
             Application.EnableVisualStyles();
@@ -35,9 +35,7 @@ namespace NorraLio.Installer.Common
             // language dialog.
             Application.SetCompatibleTextRenderingDefault(false);
 
-            // The cast to object forces a reference null check, bypassing any == operator Language
-            // may overload.
-            if ((object)fixedLanguage == null)
+            if (fixedLanguage == null)
             {
                 SelectLanguage();
             }
@@ -48,7 +46,7 @@ namespace NorraLio.Installer.Common
 
             // ApplicationExit sets this flag when the language dialog is aborted, so the main
             // window is skipped; the flag never resets.
-            if (!waitForExit)
+            if (!applicationExiting)
             {
                 InitializeLocalizator();
 
@@ -72,44 +70,44 @@ namespace NorraLio.Installer.Common
         {
             Localizator.Instance.Init(Path.Combine(Application.StartupPath, "localization.lng"), 0);
 
-            int number = 0;
+            int languageID = 0;
 
             try
             {
-                // An unlisted culture name or any lookup failure leaves number at 0, so the first
+                // An unlisted culture name or any lookup failure leaves languageID at 0, so the first
                 // language index is used.
-                number = Localizator.Instance.LanguageDictionary[Thread.CurrentThread.CurrentUICulture.EnglishName];
+                languageID = Localizator.Instance.LanguageDictionary[Thread.CurrentThread.CurrentUICulture.EnglishName];
             }
             catch
             {
                 Logger.Instance.Log("Cannot read list of languages");
             }
 
-            Localizator.Instance.ChangeLanguage(number);
+            Localizator.Instance.ChangeLanguage(languageID);
         }
 
         private static void OnThreadException(object sender, ThreadExceptionEventArgs e)
         {
-            string exMess = Environment.NewLine;
-            string str = "";
-            str = str + "DateTime :   \t" + DateTime.Now + exMess;
-            str = str + "Message:     \t" + e.Exception.Message + exMess;
-            str = str + "Source:      \t" + e.Exception.Source + exMess;
-            str = str + "TargetSite:  \t" + e.Exception.TargetSite + exMess;
-            str = str + "InnerException: " + e.Exception.InnerException + exMess;
-            str = str + "HelpLink:    \t" + e.Exception.HelpLink + Environment.NewLine + exMess;
-            str = str + "CallStack:\n" + e.Exception.StackTrace + Environment.NewLine + exMess;
+            string newLine = Environment.NewLine;
+            string message = "";
+            message = message + "DateTime :   \t" + DateTime.Now + newLine;
+            message = message + "Message:     \t" + e.Exception.Message + newLine;
+            message = message + "Source:      \t" + e.Exception.Source + newLine;
+            message = message + "TargetSite:  \t" + e.Exception.TargetSite + newLine;
+            message = message + "InnerException: " + e.Exception.InnerException + newLine;
+            message = message + "HelpLink:    \t" + e.Exception.HelpLink + Environment.NewLine + newLine;
+            message = message + "CallStack:\n" + e.Exception.StackTrace + Environment.NewLine + newLine;
 
             string varValues = "Variable values" + Environment.NewLine;
 
             foreach (DictionaryEntry de in e.Exception.Data)
                 varValues = varValues + de.Key + " : " + de.Value + Environment.NewLine;
 
-            str = str + "Data:" + varValues;
+            message = message + "Data:" + varValues;
 
             Logger.Instance.LogException(e.Exception);
 
-            var form = new MagicMB(str, "Error", NorraLio.Lib.Forms.MessageType.Error, -1, false);
+            var form = new MagicMB(message, "Error", NorraLio.Lib.Forms.MessageType.Error, -1, false);
 
             form.ShowDialog();
         }

@@ -163,8 +163,8 @@ namespace NorraLio.Installer.Common
                 {
                     // File.Copy does not create missing folders, so the destination folder is
                     // created first.
-                    var destinationPath = new FileInfo(item.Key).Directory.FullName;
-                    Directory.CreateDirectory(destinationPath);
+                    var destinationDir = new FileInfo(item.Key).Directory.FullName;
+                    Directory.CreateDirectory(destinationDir);
                     File.Copy(item.Value, item.Key, true);
                     var percentage = CalcPercentage(i++, length);
                     var message = string.Format(copyingFileMessage, item.Key);
@@ -175,9 +175,9 @@ namespace NorraLio.Installer.Common
                 }
                 catch (IOException ex)
                 {
-                        var caption = Localizator.Instance.GetPhrase(ErrorsAndMessages.MessageCanNotWriteFile, "Can not write file") + Environment.NewLine + ex.Message;
-                        var text = Localizator.Instance.GetPhrase(ErrorsAndMessages.CaptionError, "Error");
-                        new MagicMB(caption, text, Lib.Forms.MessageType.Error).ShowDialog();
+                        var text = Localizator.Instance.GetPhrase(ErrorsAndMessages.MessageCanNotWriteFile, "Can not write file") + Environment.NewLine + ex.Message;
+                        var caption = Localizator.Instance.GetPhrase(ErrorsAndMessages.CaptionError, "Error");
+                        new MagicMB(text, caption, Lib.Forms.MessageType.Error).ShowDialog();
                 }
                 catch (UnauthorizedAccessException )
                 {
@@ -193,7 +193,7 @@ namespace NorraLio.Installer.Common
 
         private void SetupExperts()
         {
-            RegistryKey activationKey = null;
+            RegistryKey instancesKey = null;
             try
             {
                 // Blocks until DoCopyFiles has finished with every file.
@@ -201,10 +201,10 @@ namespace NorraLio.Installer.Common
                 var installInfos = Context["InstallInfos"] as Collection<InstallInfo>;
                 // Each install path is recorded as a value name with empty data under the
                 // Instances key, which is closed when chart setup ends.
-                activationKey = GetOrCreateInstancesKey();
+                instancesKey = GetOrCreateInstancesKey();
                 // Adds a VirtualStore entry right after each terminal whose last used profile
                 // differs from its active one.
-                installInfos = InitInStallInfosForVirtualStore(installInfos);
+                installInfos = InitInstallInfosForVirtualStore(installInfos);
                 for (var i = 0; i < installInfos.Count; i++)
                 {
                     var installInfo = installInfos[i];
@@ -241,22 +241,22 @@ namespace NorraLio.Installer.Common
                         if (!String.IsNullOrEmpty(virtualTerminalPath))
                         {
                             var virtualStoreChartPath = Path.Combine(virtualTerminalPath, Chart.GetNameForNewChart(virtualTerminalPath));
-                            var roaminChart = new Chart(virtualStoreChartPath)
-                                                  {
-                                                      Expert = chart.Expert,
-                                                      IsNew = chart.IsNew,
-                                                      Symbol = chart.Symbol,
-                                                      Windows = chart.Windows
-                                                  };
-                            Logger.Instance.Log("Writing chart to VirtualStore folder: " + roaminChart.Path, Lib.MessageType.Info);
-                            WriteChart(roaminChart);
+                            var virtualStoreChart = new Chart(virtualStoreChartPath)
+                                                        {
+                                                            Expert = chart.Expert,
+                                                            IsNew = chart.IsNew,
+                                                            Symbol = chart.Symbol,
+                                                            Windows = chart.Windows
+                                                        };
+                            Logger.Instance.Log("Writing chart to VirtualStore folder: " + virtualStoreChart.Path, Lib.MessageType.Info);
+                            WriteChart(virtualStoreChart);
                         }
                     }
 
 
                     // Recorded only after every chart for this terminal was written. Any exception
                     // stops the remaining terminals and shows a single dialog.
-                    activationKey.SetValue(installInfo.InstallPath, string.Empty);
+                    instancesKey.SetValue(installInfo.InstallPath, string.Empty);
                 }
             }
             catch (Exception exception)
@@ -267,8 +267,8 @@ namespace NorraLio.Installer.Common
             }
             finally
             {
-                if (activationKey != null)
-                    activationKey.Close();
+                if (instancesKey != null)
+                    instancesKey.Close();
             }
         }
 
@@ -286,7 +286,7 @@ namespace NorraLio.Installer.Common
         /// <summary>
         /// The original entries are always kept, in their original order.
         /// </summary>
-        private Collection<InstallInfo> InitInStallInfosForVirtualStore(Collection<InstallInfo> installInfos)
+        private Collection<InstallInfo> InitInstallInfosForVirtualStore(Collection<InstallInfo> installInfos)
         {
             var list = new System.Collections.ObjectModel.Collection<InstallInfo>();
             foreach(var installInfo in installInfos)
@@ -298,7 +298,7 @@ namespace NorraLio.Installer.Common
                     info.InstallPath = Utils.GetVirtualStoreDir(installInfo.InstallPath);
                     if (installInfo.DestinationDirs != null)
                         info.DestinationDirs = installInfo.DestinationDirs;
-                    info.Chart = GetNewchartByExistsChart(installInfo);
+                    info.Chart = GetNewChartByExistingChart(installInfo);
                     list.Add(info);
                 }
             }
@@ -309,18 +309,17 @@ namespace NorraLio.Installer.Common
         /// Keeps the file name of the existing chart but places it in the last used profile folder.
         /// IsNew is not carried over.
         /// </summary>
-        private static Chart GetNewchartByExistsChart(InstallInfo installInfo)
+        private static Chart GetNewChartByExistingChart(InstallInfo installInfo)
         {
             var dir = Utils.GetLastUsedProfileDir(installInfo.InstallPath);
-            var nameChartFile = Path.GetFileName(installInfo.Chart.Path);
-            var newPathChart = Path.Combine(dir, nameChartFile);
-            var chart = new Chart(newPathChart)
-                               {
-                                   Expert = installInfo.Chart.Expert,
-                                   Symbol = installInfo.Chart.Symbol,
-                                   Windows = installInfo.Chart.Windows
-                               };
-            return chart;
+            var chartFileName = Path.GetFileName(installInfo.Chart.Path);
+            var newChartPath = Path.Combine(dir, chartFileName);
+            return new Chart(newChartPath)
+            {
+                Expert = installInfo.Chart.Expert,
+                Symbol = installInfo.Chart.Symbol,
+                Windows = installInfo.Chart.Windows
+            };
         }
 
         private void RemoveChartWithOldExpert(InstallInfo installInfo)
@@ -428,8 +427,8 @@ namespace NorraLio.Installer.Common
             var path = string.Format("Software\\{0}\\{1}", "NorraLio", "Forex Copier");
             // Opened writable and created when missing, both for the product key and for
             // Instances; the product key is closed once Instances is open.
-            using (var activationKey = currentUser.OpenSubKey(path, true) ?? currentUser.CreateSubKey(path))
-                return activationKey.OpenSubKey("Instances", true) ?? activationKey.CreateSubKey("Instances");
+            using (var productKey = currentUser.OpenSubKey(path, true) ?? currentUser.CreateSubKey(path))
+                return productKey.OpenSubKey("Instances", true) ?? productKey.CreateSubKey("Instances");
         }
 
         /// <summary>
@@ -437,9 +436,7 @@ namespace NorraLio.Installer.Common
         /// </summary>
         public static string GetFilesPath(InstallInfo installInfo)
         {
-            string path = installInfo.InstallPath;
-            string path1 = Path.Combine(path, "experts");
-            return Path.Combine(path1, "files");
+            return Path.Combine(Path.Combine(installInfo.InstallPath, "experts"), "files");
         }
 
         /// <summary>
@@ -471,7 +468,7 @@ namespace NorraLio.Installer.Common
             try
             {
                 var copyFilesThread = new Thread(CopyFiles);
-                var setupExperts = new Thread(SetupExperts)
+                var setupExpertsThread = new Thread(SetupExperts)
                                        {
                                            CurrentUICulture = Thread.CurrentThread.CurrentUICulture
                                        };
@@ -481,7 +478,7 @@ namespace NorraLio.Installer.Common
                                           };
                 copyFilesThread.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
                 copyFilesThread.Start();
-                setupExperts.Start();
+                setupExpertsThread.Start();
                 doActionsThread.Start();
             }
             catch (Exception)

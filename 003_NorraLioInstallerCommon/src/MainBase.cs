@@ -98,9 +98,6 @@ namespace NorraLio.Installer.Common
 				string mtRoamingExpertsPath = GetExpertsDirPath(mtRoamingPath);
 				string mtRoamingLibrariesPath = GetLibrariesDirPath(mtRoamingPath, mtRoamingExpertsPath);
 
-				string terminalDataRootPath = GetExpertsDirPath(mtPath);
-				string terminalDataRootPath_experts = GetLibrariesDirPath(mtPath, terminalDataRootPath);
-
 				switch (installInfo.ExpertType)
 				{
 					case ExpertType.SignalProcessor:
@@ -321,7 +318,7 @@ namespace NorraLio.Installer.Common
 		}
 
 		private static void SetDestinationDirs(
-			SignalProviderMultilicense result, InstallInfo installInfo)
+			SignalProviderMultilicense provider, InstallInfo installInfo)
 		{
 			var logString = new StringBuilder();
 			try
@@ -340,7 +337,7 @@ namespace NorraLio.Installer.Common
 
 					logString.AppendLine("destinationDirProperty =" + destinationDirProperty);
 
-					destinationDirProperty.SetValue(result, destinationDir, null);
+					destinationDirProperty.SetValue(provider, destinationDir, null);
 
 					logString.AppendLine("SetValue passed");
 				}
@@ -355,7 +352,7 @@ namespace NorraLio.Installer.Common
 		}
 
 		private static void SetDestinationDirs(
-			SignalProviderMultilicense result, IEnumerable<InstallInfo> installInfos)
+			SignalProviderMultilicense provider, IEnumerable<InstallInfo> installInfos)
 		{
 			int i = 0;
 			PropertyInfo destinationDirProperty;
@@ -364,7 +361,7 @@ namespace NorraLio.Installer.Common
 			foreach (string destinationDir in GetAllDestinationDirs(installInfos))
 			{
 				destinationDirProperty = typeof(SignalProviderMultilicense).GetProperty("DestinationDir" + (++i));
-				destinationDirProperty.SetValue(result, destinationDir, null);
+				destinationDirProperty.SetValue(provider, destinationDir, null);
 			}
 		}
 
@@ -402,7 +399,7 @@ namespace NorraLio.Installer.Common
 		/// </summary>
 		protected static SignalProcessor GetSignalProcessor_Paid(InstallInfo installInfo)
 		{
-			var result = GetDefailtSignalProcessor(installInfo);
+			var result = GetDefaultSignalProcessor(installInfo);
 
 			result.LotSize = installInfo.LotSize;
 			result.UseExactLotSize = installInfo.UseExactLotSize;
@@ -429,7 +426,7 @@ namespace NorraLio.Installer.Common
 		/// </summary>
 		protected static SignalProcessor GetSignalProcessor_Free(InstallInfo installInfo)
 		{
-			var result = GetDefailtSignalProcessor(installInfo);
+			var result = GetDefaultSignalProcessor(installInfo);
 
 			result.LotMultiplier = installInfo.LotMultiplier.ToString("F3", CultureInfo.GetCultureInfo("EN-us"));
 			
@@ -440,7 +437,7 @@ namespace NorraLio.Installer.Common
 		/// The processor adds the suffix that the provider removes. Flags and WindowNum use the
 		/// same values as the provider.
 		/// </summary>
-		private static SignalProcessor GetDefailtSignalProcessor(InstallInfo installInfo)
+		private static SignalProcessor GetDefaultSignalProcessor(InstallInfo installInfo)
 		{
 			var result = new SignalProcessor();
 
@@ -459,9 +456,7 @@ namespace NorraLio.Installer.Common
 			// The as-cast gives null if the context entry is missing or has another type. A null
 			// list then fails in GetProcessorExpertsFilesPath.
 			var installInfos = (Installer.Instance.Context["InstallInfos"] as Collection<InstallInfo>);
-			var result = GetDefaultSignalProvider_ProOrFree(signalProviderInstallInfo, installInfos);
-			
-			return result;
+			return GetDefaultSignalProvider_ProOrFree(signalProviderInstallInfo, installInfos);
 		}
 
 		protected static SignalProvider InitSignalProviderMulti(InstallInfo signalProviderInstallInfo)

@@ -78,20 +78,20 @@ namespace NorraLio.Installer.Common.PartnerSpecific.TALNEREX
 
         protected Expert InitSignalProviderSingleTALNEREX(InstallInfo installInfo)
         {
-            var sigPro = InitSignalProviderPro(installInfo);
+            var signalProvider = InitSignalProviderPro(installInfo);
 
-            InitHideMode(sigPro);
+            InitHideMode(signalProvider);
 
-            return sigPro;
+            return signalProvider;
         }
 
         protected SignalProvider InitSignalProviderMultiTALNEREX(InstallInfo installInfo)
         {
-            var sp = InitSignalProviderMulti(installInfo);
+            var signalProvider = InitSignalProviderMulti(installInfo);
             
-            InitHideMode(sp);
+            InitHideMode(signalProvider);
             
-            return sp;
+            return signalProvider;
         }
 
         private void InitHideMode(SignalProvider signalProvider)
