@@ -25,7 +25,7 @@ namespace NorraLio.Installer.Common {
         protected LocalizableLabel lblIfYouHaveAnyProblems;
         protected LinkLabel linkContactSupport;
         protected Panel panel1;
-        protected TableLayoutPanel tlpCongradulations;
+        protected TableLayoutPanel tlpCongratulations;
         protected TableLayoutPanel tlpYouWillBePrompted;
         protected TableLayoutPanel tlpSupport;
 
@@ -33,7 +33,7 @@ namespace NorraLio.Installer.Common {
 
         #region Public members
 
-        public LocalizableLabel lblCongradulations;
+        public LocalizableLabel lblCongratulations;
 
         /// <summary>
         /// Initializes a new instance of the FinishPage class
@@ -159,12 +159,12 @@ namespace NorraLio.Installer.Common {
             this.tlpSupport = new System.Windows.Forms.TableLayoutPanel();
             this.lblIfYouHaveAnyProblems = new NorraLio.Lib.LocalizableControls.LocalizableLabel();
             this.linkContactSupport = new System.Windows.Forms.LinkLabel();
-            this.tlpCongradulations = new System.Windows.Forms.TableLayoutPanel();
-            this.lblCongradulations = new NorraLio.Lib.LocalizableControls.LocalizableLabel();
+            this.tlpCongratulations = new System.Windows.Forms.TableLayoutPanel();
+            this.lblCongratulations = new NorraLio.Lib.LocalizableControls.LocalizableLabel();
             this.panel1.SuspendLayout();
             this.tlpYouWillBePrompted.SuspendLayout();
             this.tlpSupport.SuspendLayout();
-            this.tlpCongradulations.SuspendLayout();
+            this.tlpCongratulations.SuspendLayout();
             this.SuspendLayout();
             // 
             // sidebar
@@ -176,7 +176,7 @@ namespace NorraLio.Installer.Common {
             resources.ApplyResources(this.panel1, "panel1");
             this.panel1.Controls.Add(this.tlpYouWillBePrompted);
             this.panel1.Controls.Add(this.tlpSupport);
-            this.panel1.Controls.Add(this.tlpCongradulations);
+            this.panel1.Controls.Add(this.tlpCongratulations);
             this.panel1.Name = "panel1";
             // 
             // tlpYouWillBePrompted
@@ -219,19 +219,19 @@ namespace NorraLio.Installer.Common {
             this.linkContactSupport.TabStop = true;
             this.linkContactSupport.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkContactSupport_LinkClicked);
             // 
-            // tlpCongradulations
+            // tlpCongratulations
             // 
-            resources.ApplyResources(this.tlpCongradulations, "tlpCongradulations");
-            this.tlpCongradulations.Controls.Add(this.lblCongradulations, 0, 0);
-            this.tlpCongradulations.Name = "tlpCongradulations";
+            resources.ApplyResources(this.tlpCongratulations, "tlpCongratulations");
+            this.tlpCongratulations.Controls.Add(this.lblCongratulations, 0, 0);
+            this.tlpCongratulations.Name = "tlpCongratulations";
             // 
-            // lblCongradulations
+            // lblCongratulations
             // 
-            resources.ApplyResources(this.lblCongradulations, "lblCongradulations");
-            this.lblCongradulations.BaseText = "In next window you\'ll be prompted to register your\nForex Copier license.";
-            this.lblCongradulations.DefaultValue = "In next window you\'ll be prompted to register your\nForex Copier license.";
-            this.lblCongradulations.LocalizeID = 34;
-            this.lblCongradulations.Name = "lblCongradulations";
+            resources.ApplyResources(this.lblCongratulations, "lblCongratulations");
+            this.lblCongratulations.BaseText = "In next window you\'ll be prompted to register your\nForex Copier license.";
+            this.lblCongratulations.DefaultValue = "In next window you\'ll be prompted to register your\nForex Copier license.";
+            this.lblCongratulations.LocalizeID = 34;
+            this.lblCongratulations.Name = "lblCongratulations";
             // 
             // FinishPage
             // 
@@ -247,8 +247,8 @@ namespace NorraLio.Installer.Common {
             this.tlpYouWillBePrompted.PerformLayout();
             this.tlpSupport.ResumeLayout(false);
             this.tlpSupport.PerformLayout();
-            this.tlpCongradulations.ResumeLayout(false);
-            this.tlpCongradulations.PerformLayout();
+            this.tlpCongratulations.ResumeLayout(false);
+            this.tlpCongratulations.PerformLayout();
             this.ResumeLayout(false);
 
         }

@@ -117,7 +117,7 @@ namespace NorraLio.Installer.Common
 			// thread without blocking the installer.
 			if (this.InvokeRequired)
 			{
-				this.BeginInvoke(new SetInfoDelegate(SetInfo), new object[] {(int)progressPercentage, userState});
+				this.BeginInvoke(new SetInfoDelegate(SetInfo), new object[] {progressPercentage, userState});
 			}
 			else
 			{

@@ -155,8 +155,7 @@ namespace NorraLio.Installer.Common
             else
             {
                 // Returned even if absent; ReadLicenseFromFile checks existence.
-                var path = Path.Combine(Application.StartupPath, string.Format("{0}.rtf", licenseFileNamePrefix));
-                return path;
+                return Path.Combine(Application.StartupPath, string.Format("{0}.rtf", licenseFileNamePrefix));
             }
         }
 

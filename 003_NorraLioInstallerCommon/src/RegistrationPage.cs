@@ -56,7 +56,7 @@ namespace NorraLio.Installer.Common
 
         }
 
-        private void WelcomePage_Paint(object sender, PaintEventArgs e)
+        private void RegistrationPage_Paint(object sender, PaintEventArgs e)
         {
         }
 
@@ -125,7 +125,7 @@ namespace NorraLio.Installer.Common
             this.Name = "RegistrationPage";
             this.SetActive +=new System.ComponentModel.CancelEventHandler(this.OnSetActive);
             this.WizardNext += OnWizardNext;
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.WelcomePage_Paint);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.RegistrationPage_Paint);
             this.Controls.SetChildIndex(this.panel1, 0);
             this.Controls.SetChildIndex(this.sidebar, 0);
             this.panel1.ResumeLayout(false);

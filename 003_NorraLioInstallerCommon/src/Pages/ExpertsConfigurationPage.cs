@@ -155,7 +155,7 @@ namespace NorraLio.Installer.Common.Pages {
             // GetProcessorExtenders is a lazy iterator. The loop below enumerates it again for
             // each processor, so GetExtenders is called once per processor box.
             int processorsCount = GetProcessorsCount();
-            IEnumerable<IExpertExtender> extendersEnumarator = GetProcessorExtenders();
+            IEnumerable<IExpertExtender> processorExtenders = GetProcessorExtenders();
             Size processorGBSize = GetProcessorGroupBoxSize(groupProvider.Size);
 
             // Each box sits one pixel below the previous one. For example, with a start of 120 and
@@ -180,7 +180,7 @@ namespace NorraLio.Installer.Common.Pages {
                 };
 
 
-                foreach (IExpertExtender extender in extendersEnumarator)
+                foreach (IExpertExtender extender in processorExtenders)
                 {
                     spConfigurator.AddExtender(extender);
                 }
@@ -339,7 +339,7 @@ namespace NorraLio.Installer.Common.Pages {
             };
             // Replaces the whole installer action list on every Next, so going back and forward
             // again does not queue the action twice.
-            SeInstallerActions(provInstallInfo);
+            SetInstallerActions(provInstallInfo);
 
             signalProviderConfigurator.SubmitExtendersChanges(provInstallInfo);
             foreach (SignalProcessorConfigurator processorControl in Utils.EnumControls<SignalProcessorConfigurator>(expertsPanel))
@@ -361,8 +361,7 @@ namespace NorraLio.Installer.Common.Pages {
         private void TestRunningMTs()
         {
             var processesList = new List<Process>();
-            var installedExpertsInfo = GetAllExpertsConfigurators();
-            foreach (CopierExpertConfiguratorBase exp in installedExpertsInfo)
+            foreach (CopierExpertConfiguratorBase exp in GetAllExpertsConfigurators())
             {
                 if (exp.IsEmpty) continue;
                 var path = exp.InstallInfo.InstallPath;
@@ -397,8 +396,7 @@ namespace NorraLio.Installer.Common.Pages {
         /// </summary>
         public Process GetProcessByPath(string path)
         {
-            Process[] myProcesses = Process.GetProcesses();
-            foreach (Process process in myProcesses)
+            foreach (Process process in Process.GetProcesses())
             {
                 try
                 {
@@ -420,7 +418,7 @@ namespace NorraLio.Installer.Common.Pages {
             return null;
         }
 
-        private void SeInstallerActions(InstallInfo provInstallInfo)
+        private void SetInstallerActions(InstallInfo provInstallInfo)
         {
             Installer.Instance.InstallActions = new List<InstallAction>();
 

@@ -67,7 +67,7 @@ namespace NorraLio.Installer.Common.Pages
             this._feedbackControlCopierFree.TabIndex = 0;
             this._feedbackControlCopierFree.UserInfo = null;
             this._feedbackControlCopierFree.WasMailSent = false;
-            this._feedbackControlCopierFree.Load += new System.EventHandler(this.feedbackControlCustom_Load);
+            this._feedbackControlCopierFree.Load += new System.EventHandler(this._feedbackControlCopierFree_Load);
             // 
             // FeedbackPage
             // 

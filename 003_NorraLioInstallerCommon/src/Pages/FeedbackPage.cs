@@ -64,7 +64,7 @@ namespace NorraLio.Installer.Common.Pages
             GetWizard().GoToNextPage();
         }
 
-        private void feedbackControlCustom_Load(object sender, EventArgs e)
+        private void _feedbackControlCopierFree_Load(object sender, EventArgs e)
         {
             if (firstEnter)
             {

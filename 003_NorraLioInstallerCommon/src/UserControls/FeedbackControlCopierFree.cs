@@ -1,4 +1,5 @@
 using CommonLib.UI;
+using NorraLio.Lib.Localizator;
 
 namespace NorraLio.Installer.Common.UserControls
 {
@@ -11,7 +12,7 @@ namespace NorraLio.Installer.Common.UserControls
         public FeedbackControlCopierFree()
         {
             lblHeader.DefaultValue = "Thank you for choosing our software!";
-            lblHeader.LocalizeID = 6;
+            lblHeader.LocalizeID = (int)FeedbackPageExpr.ThankYouForChoosingForexCopier;
         }
     }
 }

@@ -65,10 +65,10 @@ namespace NorraLio.Installer.Common.UserControls
         /// </summary>
         private void rbNormalMode_CheckedChanged(object sender, EventArgs e)
         {
-            PupulateTableSettings();
+            PopulateTableSettings();
         }
 
-        private void PupulateTableSettings()
+        private void PopulateTableSettings()
         {
             if (UseHideMode)
             {
@@ -81,8 +81,8 @@ namespace NorraLio.Installer.Common.UserControls
                 // The pip rows appear only in hidden mode, always showing 0.
                 lblProcTakeProfitPips.Visible = true;
                 lblProcStopLossPips.Visible = true;
-                SetValue(lblProcStopLossPips, 0.ToString());
-                SetValue(lblProcTakeProfitPips, 0.ToString());
+                SetValue(lblProcStopLossPips, "0");
+                SetValue(lblProcTakeProfitPips, "0");
             }
             else
             {
@@ -94,8 +94,8 @@ namespace NorraLio.Installer.Common.UserControls
 
                 lblProcTakeProfitPips.Visible = false;
                 lblProcStopLossPips.Visible = false;
-                SetValue(lblProcStopLossPips, 0.ToString());
-                SetValue(lblProcTakeProfitPips, 0.ToString());
+                SetValue(lblProcStopLossPips, "0");
+                SetValue(lblProcTakeProfitPips, "0");
             }     
         }
 
@@ -110,7 +110,7 @@ namespace NorraLio.Installer.Common.UserControls
         {
             // The designer checks normal mode before attaching the handler, so the initial table
             // must be filled here.
-            PupulateTableSettings();
+            PopulateTableSettings();
         }
     }
 }

@@ -120,7 +120,7 @@ namespace NorraLio.Installer.Common.UserControls
 			InitSystems();
         }
 		
-		private void OLoad(object sender, System.EventArgs e)
+		private void SystemsEditorTALNEREX_Load(object sender, System.EventArgs e)
 		{
 			InitSystems();
 		}
@@ -294,7 +294,7 @@ namespace NorraLio.Installer.Common.UserControls
 			this.Controls.Add(this.tlpNote);
 			this.Controls.Add(this.dataGridViewSystems);
 			this.Name = "SystemsEditorTALNEREX";
-			this.Load += new System.EventHandler(this.OLoad);
+			this.Load += new System.EventHandler(this.SystemsEditorTALNEREX_Load);
 			((System.ComponentModel.ISupportInitialize)(this.dataGridViewSystems)).EndInit();
 			this.tlpNote.ResumeLayout(false);
 			this.tlpNote.PerformLayout();

@@ -32,19 +32,19 @@ namespace NorraLio.Installer.Common.PartnerSpecificControls.TALNEREX
             this.label3 = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
             this.linkTALNEREXSite = new System.Windows.Forms.LinkLabel();
-            this.tplNowYouCanEnjoy = new System.Windows.Forms.TableLayoutPanel();
-            this.tplVisitTALNEREXSite = new System.Windows.Forms.TableLayoutPanel();
+            this.tlpNowYouCanEnjoy = new System.Windows.Forms.TableLayoutPanel();
+            this.tlpVisitTALNEREXSite = new System.Windows.Forms.TableLayoutPanel();
             this.panel1.SuspendLayout();
-            this.tplNowYouCanEnjoy.SuspendLayout();
-            this.tplVisitTALNEREXSite.SuspendLayout();
+            this.tlpNowYouCanEnjoy.SuspendLayout();
+            this.tlpVisitTALNEREXSite.SuspendLayout();
             this.SuspendLayout();
             // 
             // panel1
             // 
-            this.panel1.Controls.Add(this.tplVisitTALNEREXSite);
-            this.panel1.Controls.Add(this.tplNowYouCanEnjoy);
-            this.panel1.Controls.SetChildIndex(this.tplNowYouCanEnjoy, 0);
-            this.panel1.Controls.SetChildIndex(this.tplVisitTALNEREXSite, 0);
+            this.panel1.Controls.Add(this.tlpVisitTALNEREXSite);
+            this.panel1.Controls.Add(this.tlpNowYouCanEnjoy);
+            this.panel1.Controls.SetChildIndex(this.tlpNowYouCanEnjoy, 0);
+            this.panel1.Controls.SetChildIndex(this.tlpVisitTALNEREXSite, 0);
             resources.ApplyResources(this.sidebar, "sidebar");
             // 
             // label3
@@ -64,36 +64,36 @@ namespace NorraLio.Installer.Common.PartnerSpecificControls.TALNEREX
             this.linkTALNEREXSite.TabStop = true;
             this.linkTALNEREXSite.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnLinkClicked);
             // 
-            // tplNowYouCanEnjoy
+            // tlpNowYouCanEnjoy
             // 
-            resources.ApplyResources(this.tplNowYouCanEnjoy, "tplNowYouCanEnjoy");
-            this.tplNowYouCanEnjoy.Controls.Add(this.label3, 0, 0);
-            this.tplNowYouCanEnjoy.Name = "tplNowYouCanEnjoy";
+            resources.ApplyResources(this.tlpNowYouCanEnjoy, "tlpNowYouCanEnjoy");
+            this.tlpNowYouCanEnjoy.Controls.Add(this.label3, 0, 0);
+            this.tlpNowYouCanEnjoy.Name = "tlpNowYouCanEnjoy";
             // 
-            // tplVisitTALNEREXSite
+            // tlpVisitTALNEREXSite
             // 
-            resources.ApplyResources(this.tplVisitTALNEREXSite, "tplVisitTALNEREXSite");
-            this.tplVisitTALNEREXSite.Controls.Add(this.label4, 0, 0);
-            this.tplVisitTALNEREXSite.Controls.Add(this.linkTALNEREXSite, 1, 0);
-            this.tplVisitTALNEREXSite.Name = "tplVisitTALNEREXSite";
+            resources.ApplyResources(this.tlpVisitTALNEREXSite, "tlpVisitTALNEREXSite");
+            this.tlpVisitTALNEREXSite.Controls.Add(this.label4, 0, 0);
+            this.tlpVisitTALNEREXSite.Controls.Add(this.linkTALNEREXSite, 1, 0);
+            this.tlpVisitTALNEREXSite.Name = "tlpVisitTALNEREXSite";
             // 
             // FinishPageTALNEREX
             // 
             resources.ApplyResources(this, "$this");
             this.Name = "FinishPageTALNEREX";
             this.panel1.ResumeLayout(false);
-            this.tplNowYouCanEnjoy.ResumeLayout(false);
-            this.tplNowYouCanEnjoy.PerformLayout();
-            this.tplVisitTALNEREXSite.ResumeLayout(false);
-            this.tplVisitTALNEREXSite.PerformLayout();
+            this.tlpNowYouCanEnjoy.ResumeLayout(false);
+            this.tlpNowYouCanEnjoy.PerformLayout();
+            this.tlpVisitTALNEREXSite.ResumeLayout(false);
+            this.tlpVisitTALNEREXSite.PerformLayout();
             this.ResumeLayout(false);
 
 		}
         private System.Windows.Forms.LinkLabel linkTALNEREXSite;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.TableLayoutPanel tplVisitTALNEREXSite;
-        private System.Windows.Forms.TableLayoutPanel tplNowYouCanEnjoy;
+        private System.Windows.Forms.TableLayoutPanel tlpVisitTALNEREXSite;
+        private System.Windows.Forms.TableLayoutPanel tlpNowYouCanEnjoy;
 
 
 		#endregion

@@ -10,7 +10,7 @@ namespace NorraLio.Installer.Common.PartnerSpecificControls.TALNEREX
 
             // Places the congratulations block near the top of the page so the partner panels
             // added by InitializeComponent sit below it.
-            tlpCongradulations.Top = 3;
+            tlpCongratulations.Top = 3;
 
             var resources = new System.ComponentModel.ComponentResourceManager(typeof (FinishPageTALNEREX));
             // Reapplies the support link's text and layout from this page's resources so it uses
